@@ -60,6 +60,7 @@ namespace ChromeSender
         private void Form1_Load(object sender, EventArgs e)
         {
             tssl.Text = string.Format("当前贴吧名称：{0}，当前账号：{1}", Config.TieBaName, Config.UserName);
+            DelCache();
             LoadUrl();
             timer1.Enabled = true;
         }
@@ -74,7 +75,7 @@ namespace ChromeSender
                 {
                     // Deletes only files whose name begins with f_ and digits; any error, such as
                     // a missing folder, ends the pass silently.
-                    if (System.Text.RegularExpressions.Regex.IsMatch(file, @"\\f_\d+"))
+                    if (System.Text.RegularExpressions.Regex.IsMatch(file, @"[\\/]f_\d+"))
                     {
                         System.IO.File.Delete(file);
                     }
