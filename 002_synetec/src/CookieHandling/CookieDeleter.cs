@@ -13,5 +13,9 @@ namespace CookieHandling
             deleteCookie = true;
             return true;
         }
+
+        public void Dispose()
+        {
+        }
     }
 }

@@ -5,9 +5,6 @@ namespace synetec
     using CefSharp.WinForms;
     using ICSharpCode.SharpZipLib.Zip;
     using synetec.Com;
-    using synetec.Comm;
-    using synetec.entity;
-    using synetec.service;
     using MessageDialogs;
     using Microsoft.Win32;
     using Newtonsoft.Json;
@@ -25,8 +22,6 @@ namespace synetec
     using System.Threading.Tasks;
     using System.Web;
     using System.Windows.Forms;
-    using UpdateFile;
-    using 信息;
 
     public class FormBaiduLogin : Form
     {

@@ -6,6 +6,7 @@ using System.Data;
 using synetec.Com;
 using System.Data.SqlClient;
 using System.Drawing;
+using Lookups = Resources2;
 
 
 namespace synetec

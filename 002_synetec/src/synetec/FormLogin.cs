@@ -7,7 +7,6 @@ using synetec.Com;
 using Newtonsoft.Json;
 using System.Diagnostics;
 using System.Collections.Generic;
-using System.Data.SQLite;
 using AppState;
 using MessageDialogs;
 

@@ -1,7 +1,6 @@
 using AppState;
 using CefSharp;
 using CefSharp.WinForms;
-using JWebUpdate;
 using synetec.Com;
 using synetec.Properties;
 using MessageDialogs;
@@ -29,16 +28,16 @@ namespace synetec
                 do
                 {
                     User request = new User {
-                        UserName = GlobalState.UserName,
+                        UserName = GlobalState.ProfileKey,
                         Site = Resources2.StringTable.GetString(7666),
-                        Token = GlobalState.Token,
+                        Token = GlobalState.AccountPassword,
                         TimeNum = HelperUtils.GetTimeNumStr()
                     };
                     string urlParam = JsonConvert.SerializeObject(request);
-                    urlLoop = httpProc.GetUrlLoop(Resources2.StringTable.GetString(7680), Resources2.StringTable.GetString(7692) + HelperUtils.Encrypt(urlParam), GlobalState.BaseUrl + Resources2.StringTable.GetString(25354), "", new CookieContainer());
+                    urlLoop = httpProc.GetUrlLoop(Resources2.StringTable.GetString(7680), Resources2.StringTable.GetString(7692) + HelperUtils.Encrypt(urlParam), GlobalState.DefaultText + Resources2.StringTable.GetString(25354), "", new CookieContainer());
                     if (urlLoop == "")
                     {
-                        GlobalState.IsOnline = false;
+                        GlobalState.IsConnected = false;
                         Thread.Sleep(3000);
                     }
                 }
@@ -47,32 +46,32 @@ namespace synetec
                 string[] strArray = message.Split(new char[] { '|' });
                 string statusDM = strArray[0];
                 string statusDesc = strArray[1];
-                GlobalState.LicenseType = strArray[2];
-                GlobalState.ExpireTime = new DateTime(Convert.ToInt64(strArray[4]));
-                GlobalState.ShowPromo = Convert.ToBoolean(strArray[5]);
-                if (GlobalState.ShowPromo)
+                GlobalState.ProfileName = strArray[2];
+                GlobalState.LastCheckTime = new DateTime(Convert.ToInt64(strArray[4]));
+                GlobalState.IsInitialized = Convert.ToBoolean(strArray[5]);
+                if (GlobalState.IsInitialized)
                 {
                     this.linkLabel.Visible = true;
                 }
                 if (statusDM == Resources2.StringTable.GetString(25390))
                 {
-                    GlobalState.IsOnline = false;
-                    MessageBoxHelper.ShowMessage(Resources2.StringTable.GetString(22816) + GlobalState.UserName + Resources2.StringTable.GetString(22838) + GlobalState.LicenseType + Resources2.StringTable.GetString(22872));
+                    GlobalState.IsConnected = false;
+                    MessageBoxHelper.ShowMessage(Resources2.StringTable.GetString(22816) + GlobalState.ProfileKey + Resources2.StringTable.GetString(22838) + GlobalState.ProfileName + Resources2.StringTable.GetString(22872));
                     return;
                 }
-                GlobalState.IsOnline = true;
-                base.Text = this.baseTitle + Resources2.StringTable.GetString(14878) + GlobalState.LicenseType + Resources2.StringTable.GetString(14906) + GlobalState.UserName;
+                GlobalState.IsConnected = true;
+                base.Text = this.baseTitle + Resources2.StringTable.GetString(14878) + GlobalState.ProfileName + Resources2.StringTable.GetString(14906) + GlobalState.ProfileKey;
                 if (statusDesc == Resources2.StringTable.GetString(25400))
                 {
-                    GlobalState.IsOnline = false;
+                    GlobalState.IsConnected = false;
                     this.autoSendTimer.Enabled = false;
-                    MessageBoxHelper.ShowMessage(Resources2.StringTable.GetString(25408) + GlobalState.UserName + Resources2.StringTable.GetString(25450));
+                    MessageBoxHelper.ShowMessage(Resources2.StringTable.GetString(25408) + GlobalState.ProfileKey + Resources2.StringTable.GetString(25450));
                     this.Close();
                 }
             }
             catch
             {
-                GlobalState.IsOnline = false;
+                GlobalState.IsConnected = false;
                 MessageBoxHelper.ShowMessage(Resources2.StringTable.GetString(25528));
             }
             this.autoSendTimer.Enabled = true;
@@ -80,7 +79,7 @@ namespace synetec
 
         private void OpenHomePage(object sender, EventArgs e)
         {
-            System.Diagnostics.Process.Start(GlobalState.BaseUrl + Resources2.StringTable.GetString(25566));
+            System.Diagnostics.Process.Start(GlobalState.DefaultText + Resources2.StringTable.GetString(25566));
         }
 
         private void CopyAndPasteA(object sender, EventArgs e)

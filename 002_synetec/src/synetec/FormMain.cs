@@ -178,7 +178,7 @@ namespace synetec
                         mc.ProgressCallback = new SetProcessValueHandler(fp.SetProcessValue);
                         mc.BusyCallback = new WaitHandler(fp.ShowWait);
                         fp.Text = Resources2.StringTable.GetString(0x606a);
-                        fp.TdStart = new ThreadStart(mc.RunImport);
+                        fp.TdStart = new ThreadStart(mc.ApplyTemplate);
                         if (fp.ShowDialog() == DialogResult.OK)
                         {
                             // The title list is reloaded only when the progress dialog closes with
@@ -513,6 +513,58 @@ namespace synetec
             // Unlike OnClearAllClick2, this clears the snippets without asking for confirmation.
             access.RunSql(Resources2.StringTable.GetString(0x61e2));
             this.LoadDetails();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void FormMain_Load(object sender, EventArgs e)
+        {
+            this.baseTitle = base.Text;
+            this.LoadDetails();
+            this.ReloadTitles();
+            this.LoadSuiJi();
+            // The ids that WndProc answers: 0x66 starts, 0x67 stops; UnregisterHotKeys frees them.
+            HotKey.RegisterHotKey(base.Handle, 0x66, HotKey.KeyModifiers.Ctrl, Keys.F9);
+            HotKey.RegisterHotKey(base.Handle, 0x67, HotKey.KeyModifiers.Ctrl, Keys.F10);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void ReloadTitles()
+        {
+            DataAccess access = new DataAccess();
+            this.TitleGrid.DataSource = access.GetTable(Resources2.StringTable.GetString(2194));
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void LoadSuiJi()
+        {
+            DataAccess access = new DataAccess();
+            this.suiJiTextBox.Text = access.GetRow(Resources2.StringTable.GetString(14448))[Resources2.StringTable.GetString(23352)].ToString();
+        }
+
+        /// <summary>
+        /// The cookies of a logged-in account, kept in its browser folder Cookie\dataPath in the
+        /// "name=value;" form.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public string GetCookieFromCookieFile(string dataPath)
+        {
+            return File.ReadAllText(Application.StartupPath + @"\Cookie\" + dataPath + @"\cookie.txt");
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void OnStartClick(object sender, EventArgs e)
+        {
+            this.saveButton.Enabled = false;
+            this.stopButton.Enabled = true;
+            this.autoSendTimer.Enabled = true;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void OnStopClick(object sender, EventArgs e)
+        {
+            this.saveButton.Enabled = true;
+            this.stopButton.Enabled = false;
+            this.autoSendTimer.Enabled = false;
         }
     }
 }

@@ -10,7 +10,6 @@ using synetec.Com;
 using Newtonsoft.Json.Linq;
 using Newtonsoft.Json;
 using System.Net;
-using UpdateFile;
 using System.Resources;
 
 namespace synetec

@@ -17,6 +17,11 @@ namespace synetec.Com
         public DataRow dr;
         public   OleDbTransaction tran;
         string path;
+        // The Jet provider up to Data Source, and the folder and file that FormLogin.CreateDb makes
+        // for each profile under the startup folder.
+        const string Provider = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=";
+        const string DataBase = "\\system\\";
+        const string DataBaseName = "\\plugin.db";
 
         public DataAccess()
         {
