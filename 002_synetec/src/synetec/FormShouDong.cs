@@ -218,9 +218,10 @@ namespace synetec {
             // runs first, so the table keeps only the latest template.
             AppState.GlobalState.AccountName = this.templateTextBox.Text.Trim();
             synetec.Com.DataAccess builder = new synetec.Com.DataAccess();
-            builder.BuilderEdit("delete from 贴吧标题");
+            builder.RunSql("delete from 贴吧标题");
+            builder.Builder("select * from 贴吧标题");
             builder.dr["标题"] = AppState.GlobalState.AccountName;
-            builder.BuilderEditClose();
+            builder.BuilderClose();
             int num2 = 0;
             int num3 = 0;
             int num4 = 0;

@@ -1,0 +1,87 @@
+using System;
+using System.Data;
+using System.Linq;
+using System.Windows.Forms;
+using AppState;
+using synetec;
+using synetec.Com;
+using Xunit;
+
+namespace Tests
+{
+    public class FormShouDongTests : IDisposable
+    {
+        private readonly Profile profile = new Profile();
+        private readonly FormShouDong form;
+
+        public FormShouDongTests()
+        {
+            GlobalState.AccountName = "@组名@@年龄@级@血型@贴吧";
+            form = new FormShouDong();
+            form.Show();
+        }
+
+        public void Dispose()
+        {
+            form.Dispose();
+            profile.Dispose();
+        }
+
+        private string[] Ok(string names, string keyWords, string sensitiveWords, bool cross)
+        {
+            Ui.Field<TextBox>(form, "textboxNames").Text = names;
+            Ui.Field<TextBox>(form, "textboxKeyWords").Text = keyWords;
+            Ui.Field<TextBox>(form, "textboxSensitiveWords").Text = sensitiveWords;
+            Ui.Field<CheckBox>(form, "cbCross").Checked = cross;
+            form.SdItems = null;
+            return Ui.Answering(Ui.Field<Button>(form, "btnOk").PerformClick).ToArray();
+        }
+
+        private string[] Items()
+        {
+            return form.SdItems.Select(i => i.Param1 + "|" + i.Param2 + "|" + i.Param3).ToArray();
+        }
+
+        [Fact]
+        public void OkSavesTheTemplateAsTheOnlyRowAndBuildsCrossedItems()
+        {
+            form.templateTextBox.Text = "@年龄@岁@组名@";
+            Assert.Empty(Ok("a\r\nb", "x\r\ny", "s1\r\ns2\r\ns3", true));
+            Assert.Empty(Ok("a\r\nb", "x\r\ny", "s1\r\ns2\r\ns3", true));
+
+            DataTable saved = new DataAccess().GetTable("select * from 贴吧标题");
+            Assert.Equal(new[] { "@年龄@岁@组名@" }, saved.Rows.Cast<DataRow>().Select(r => r["标题"].ToString()));
+            Assert.Equal(DialogResult.OK, form.DialogResult);
+            string[] items = Items();
+            Assert.Equal(12, items.Length);
+            foreach (string pair in new[] { "a|x", "a|y", "b|x", "b|y" })
+            {
+                Assert.Equal(new[] { "s1", "s2", "s3" }, items.Where(i => i.StartsWith(pair + "|")).Select(i => i.Split('|')[2]).OrderBy(s => s));
+            }
+        }
+
+        [Fact]
+        public void ItemsFollowTheListRules()
+        {
+            Ok("a\r\nb", "x\r\ny", "s1\r\ns2\r\ns3", false);
+            Assert.Equal(new[] { "a|x|s1", "b|y|s2", "a|y|s3", "b|x|s1" }, Items());
+
+            Ok("", "x\r\n \r\ny", "", true);
+            Assert.Equal(new[] { "|x|", "|y|" }, Items());
+
+            Ok("", "", "s1", true);
+            Assert.Equal(new[] { "||s1" }, Items());
+        }
+
+        [Fact]
+        public void EmptyListsAndTooManyTitlesAreRefused()
+        {
+            Assert.Equal(new[] { "必须填写贴名，色情词，或者敏感词的内容，否则无法分析" }, Ok(" ", "", "", true));
+            string names = string.Join("\r\n", Enumerable.Range(0, 500).Select(i => "n" + i));
+            string keyWords = string.Join("\r\n", Enumerable.Range(0, 400).Select(i => "k" + i));
+            Assert.Equal(new[] { "贴名数量超出标题树数量上限(20W)，无法分析\n解决方案：减少贴名关键词、色情词或敏感词" }, Ok(names, keyWords, "", true));
+            Assert.Null(form.SdItems);
+            Assert.NotEqual(DialogResult.OK, form.DialogResult);
+        }
+    }
+}

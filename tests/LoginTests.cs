@@ -1,0 +1,64 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using System.Xml.Serialization;
+using synetec;
+using Xunit;
+
+namespace Tests
+{
+    public class LoginTests : IDisposable
+    {
+        private readonly string startFolder = Environment.CurrentDirectory;
+        private readonly string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+
+        public LoginTests()
+        {
+            Directory.CreateDirectory(folder);
+            Environment.CurrentDirectory = folder;
+        }
+
+        public void Dispose()
+        {
+            Environment.CurrentDirectory = startFolder;
+            Directory.Delete(folder, true);
+        }
+
+        [Fact]
+        public void LoginShowsRememberedUsersRefusesEmptyFieldsAndFailsWithoutServer()
+        {
+            List<User> users = new List<User>
+            {
+                new User { UserName = "alice", UserPass = "", Selected = false },
+                new User { UserName = "bob", UserPass = "secret", Selected = true }
+            };
+            using (FileStream stream = File.Create("user.xml"))
+            {
+                new XmlSerializer(typeof(List<User>)).Serialize(stream, users);
+            }
+
+            using (FormLogin form = new FormLogin())
+            {
+                form.Show();
+                ComboBox userName = form.Controls.OfType<ComboBox>().Single();
+                Assert.Equal(new[] { "alice", "bob" }, userName.Items.Cast<string>());
+                Assert.Equal("bob", userName.Text);
+                Assert.Equal("secret", form.tbUserPass.Text);
+                Assert.NotNull(form.Icon);
+                Assert.NotNull(form.Controls.OfType<PictureBox>().Single(p => p.Dock == DockStyle.Top).Image);
+                Button login = (Button)form.AcceptButton;
+
+                userName.Text = " ";
+                Assert.Equal(new[] { "用户名不能为空" }, Ui.Answering(login.PerformClick));
+                userName.Text = "bob";
+                form.tbUserPass.Text = "";
+                Assert.Equal(new[] { "密码不能空" }, Ui.Answering(login.PerformClick));
+                form.tbUserPass.Text = "secret";
+                Assert.Equal(new[] { "连接登陆服务器失败,请重试" }, Ui.Answering(login.PerformClick));
+                Assert.NotEqual(DialogResult.OK, form.DialogResult);
+            }
+        }
+    }
+}
