@@ -21,7 +21,7 @@ namespace Tests
 
         public FormMainTests()
         {
-            form.Show();
+            Ui.Answering(form.Show);
             Application.DoEvents();
         }
 
@@ -38,6 +38,7 @@ namespace Tests
             var entries = typeof(FormMain).GetFields(BindingFlags.NonPublic | BindingFlags.Instance)
                 .Where(f => typeof(ToolStripItem).IsAssignableFrom(f.FieldType))
                 .ToDictionary(f => f.Name, f => Ui.Handler((ToolStripItem)f.GetValue(form), "ClickEvent"));
+            Assert.Equal("OnImportFileClick", entries["importMenuItem"]);
             Assert.Equal("OnExportClick", entries["exportMenuItem"]);
             Assert.Equal("OnExitClick", entries["exitMenuItem"]);
             Assert.Equal("OnBatchImportClick", entries["batchMenuItem"]);
@@ -160,6 +161,31 @@ namespace Tests
             }
             save.PerformClick();
             return dialog.DialogResult;
+        }
+
+        [Fact]
+        public void BrowserLoginAddsTheAccountAndKeepsItsCookies()
+        {
+            string image = Path.Combine(profile.Folder, "a.png");
+            File.WriteAllBytes(image, new byte[] { 1 });
+            Assert.Null(form.UpLoadImg(image));
+
+            GlobalState.LastCheckTime = DateTime.Now;
+            CefSharp.Cef.GetGlobalCookieManager().SetCookie("https://www.baidu.com", new CefSharp.Cookie { Name = "BDUSS", Value = "a b", Domain = ".baidu.com" });
+            BaiduLoginTests.Page("{'un':'tester'}");
+            try
+            {
+                Ui.Answering(Ui.Field<ToolStripMenuItem>(form, "loginMenuItem").PerformClick, f => f is FormBaiduLogin ? DialogResult.None : DialogResult.Cancel);
+                TieBaUser account = form.TieBaUserList.Single();
+                Assert.Equal("tester", account.UserName);
+                Assert.Equal("BDUSS=ab;", form.GetCookieFromCookieFile(account.DataPath));
+                Directory.Delete(Path.Combine(Application.StartupPath, "Cookie", account.DataPath), true);
+            }
+            finally
+            {
+                CefSharp.WinForms.ChromiumWebBrowser.PageAnswer = null;
+                CefSharp.Cef.GetGlobalCookieManager().VisitAllCookies(new CookieHandling.CookieDeleter());
+            }
         }
 
         [Fact]

@@ -84,6 +84,7 @@ namespace synetec
             }
             this.DataPath = DateTime.Now.ToString("yyyy-MM-dd-hh-mm-ss");
             this.chromiumWebBrowser = new ChromiumWebBrowser("tieba.baidu.com");
+            this.chromiumWebBrowser.FrameLoadEnd += this.chromiumWebBrowser_FrameLoadEnd;
             // Each load gets its own cache folder under Cookie, named by the timestamp, so an
             // earlier session's cookies are not picked up.
             RequestContextSettings settings = new RequestContextSettings
@@ -187,6 +188,9 @@ namespace synetec
                                     return;
                                 }
                                 ICookieManager globalCookieManager = Cef.GetGlobalCookieManager();
+                                CookieVisitor visitor = new CookieVisitor();
+                                visitor.SendCookie += this.Visit;
+                                globalCookieManager.VisitAllCookies(visitor);
                                 // Fires after 3000 ms and closes the form with OK.
                                 this.timer3.Enabled = true;
                             }

@@ -62,6 +62,7 @@ namespace synetec
         private LinkLabel linkLabel;
         private NotifyIcon trayIcon;
         private SaveFileDialog exportDialog;
+        private OpenFileDialog importDialog;
         private Timer autoSendTimer;
 
         public FormMain()
@@ -117,6 +118,7 @@ namespace synetec
             this.linkLabel = new LinkLabel();
             this.trayIcon = new NotifyIcon(this.components);
             this.exportDialog = new SaveFileDialog();
+            this.importDialog = new OpenFileDialog();
             this.autoSendTimer = new Timer(this.components);
             this.menuStrip.SuspendLayout();
             this.toolStrip.SuspendLayout();
@@ -145,6 +147,7 @@ namespace synetec
             this.helpMenu.DropDownItems.AddRange(new ToolStripItem[] { this.homeMenuItem, this.authMenuItem, this.editPassMenuItem, this.supportMenuItem, this.orderMenuItem, this.sysMenuItem });
             this.helpMenu.Text = "帮助";
             this.importMenuItem.Text = "导入标题…";
+            this.importMenuItem.Click += new EventHandler(this.OnImportFileClick);
             this.exportMenuItem.Text = "导出标题…";
             this.exportMenuItem.Click += new EventHandler(this.OnExportClick);
             this.exitMenuItem.Text = "退出";
@@ -265,6 +268,7 @@ namespace synetec
             // exportDialog
             // 
             this.exportDialog.Filter = "文本文件|*.txt";
+            this.importDialog.Filter = "文本文件|*.txt";
             // 
             // FormMain
             // 

@@ -494,7 +494,12 @@ namespace synetec
         {
             using (FormBaiduLogin login = new FormBaiduLogin())
             {
-                login.ShowDialog();
+                if (login.ShowDialog() == DialogResult.OK)
+                {
+                    // The account's cookies are kept where GetCookieFromCookieFile reads them.
+                    this.TieBaUserList.Add(new TieBaUser { UserName = login.UserName, DataPath = login.DataPath });
+                    File.WriteAllText(this.CookieFile(login.DataPath), new HttpProc().GetCookieContainerStr(login.Cookie));
+                }
             }
         }
 
@@ -548,7 +553,36 @@ namespace synetec
         [MethodImpl(MethodImplOptions.NoInlining)]
         public string GetCookieFromCookieFile(string dataPath)
         {
-            return File.ReadAllText(Application.StartupPath + @"\Cookie\" + dataPath + @"\cookie.txt");
+            return File.ReadAllText(this.CookieFile(dataPath));
+        }
+
+        private string CookieFile(string dataPath)
+        {
+            return Application.StartupPath + @"\Cookie\" + dataPath + @"\cookie.txt";
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void OnImportFileClick(object sender, EventArgs e)
+        {
+            if (this.importDialog.ShowDialog() == DialogResult.OK)
+            {
+                DataSyncService mc = new DataSyncService();
+                using (FormProcess fp = new FormProcess())
+                {
+                    // Wired as OnBatchImportClick wires its import; the run reads the picked file.
+                    mc.SourceFilePath = this.importDialog.FileName;
+                    mc.StatusCallback = new StringHandler(fp.SetText);
+                    mc.CompletedCallback = new CompleteHandler(fp.Complete);
+                    mc.ProgressCallback = new SetProcessValueHandler(fp.SetProcessValue);
+                    mc.BusyCallback = new WaitHandler(fp.ShowWait);
+                    fp.Text = "导入标题";
+                    fp.TdStart = new ThreadStart(mc.ImportFileLines);
+                    if (fp.ShowDialog() == DialogResult.OK)
+                    {
+                        this.ReloadTitles();
+                    }
+                }
+            }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
