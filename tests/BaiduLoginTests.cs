@@ -43,7 +43,7 @@ namespace Tests
         /// <summary>
         /// The page: its title is 百度贴吧 and document.unique_id is the given text.
         /// </summary>
-        public static void Page(string uniqueId)
+        internal static void Page(string uniqueId)
         {
             ChromiumWebBrowser.PageAnswer = (browser, script) => new JavascriptResponse
             {

@@ -17,7 +17,7 @@ namespace Tests
     public class ImportRun
     {
         [STAThread]
-        public static void Main(string[] args)
+        private static void Main(string[] args)
         {
             GlobalState.ProfileKey = "import";
             using (FormLogin login = new FormLogin())

@@ -1,5 +1,3 @@
-using System.Drawing;
-using System.Windows.Forms;
 using System.Runtime.CompilerServices;
 
 namespace synetec
@@ -7,39 +5,12 @@ namespace synetec
     /// <summary>
     /// 找回密码（授权服务器上的找回不在代码中，窗口只能关闭）
     /// </summary>
-    public class FormFindPass : Form
+    public class FormFindPass : PlainDialog
     {
         [MethodImpl(MethodImplOptions.NoInlining)]
         public FormFindPass()
+            : base("找回密码")
         {
-            this.InitializeComponent();
         }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        private void InitializeComponent()
-        {
-            this.buttonClose = new Button();
-            base.SuspendLayout();
-            this.buttonClose.DialogResult = DialogResult.Cancel;
-            this.buttonClose.Location = new Point(112, 56);
-            this.buttonClose.Name = "buttonClose";
-            this.buttonClose.Size = new Size(75, 23);
-            this.buttonClose.TabIndex = 0;
-            this.buttonClose.Text = "关闭";
-            this.buttonClose.UseVisualStyleBackColor = true;
-            base.AutoScaleDimensions = new SizeF(6f, 12f);
-            base.AutoScaleMode = AutoScaleMode.Font;
-            base.CancelButton = this.buttonClose;
-            base.ClientSize = new Size(300, 100);
-            base.Controls.Add(this.buttonClose);
-            this.Font = new Font("宋体", 12f, FontStyle.Regular, GraphicsUnit.Pixel);
-            base.FormBorderStyle = FormBorderStyle.FixedDialog;
-            base.Name = "FormFindPass";
-            base.StartPosition = FormStartPosition.CenterParent;
-            this.Text = "找回密码";
-            base.ResumeLayout(false);
-        }
-
-        private Button buttonClose;
     }
 }

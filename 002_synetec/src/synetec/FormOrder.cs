@@ -7,10 +7,11 @@ namespace synetec
     /// <summary>
     /// 购买授权：没有付款，所以只能以取消关闭，从不返回 OK
     /// </summary>
-    public class FormOrder : Form
+    public class FormOrder : PlainDialog
     {
         [MethodImpl(MethodImplOptions.NoInlining)]
         public FormOrder()
+            : base("购买授权")
         {
             this.InitializeComponent();
         }
@@ -18,7 +19,6 @@ namespace synetec
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void InitializeComponent()
         {
-            this.buttonClose = new Button();
             this.labelState = new Label();
             base.SuspendLayout();
             this.labelState.AutoSize = true;
@@ -26,28 +26,10 @@ namespace synetec
             this.labelState.Name = "labelState";
             this.labelState.TabIndex = 1;
             this.labelState.Text = "未付款";
-            this.buttonClose.DialogResult = DialogResult.Cancel;
-            this.buttonClose.Location = new Point(112, 56);
-            this.buttonClose.Name = "buttonClose";
-            this.buttonClose.Size = new Size(75, 23);
-            this.buttonClose.TabIndex = 0;
-            this.buttonClose.Text = "关闭";
-            this.buttonClose.UseVisualStyleBackColor = true;
-            base.AutoScaleDimensions = new SizeF(6f, 12f);
-            base.AutoScaleMode = AutoScaleMode.Font;
-            base.CancelButton = this.buttonClose;
-            base.ClientSize = new Size(300, 100);
-            base.Controls.Add(this.buttonClose);
             base.Controls.Add(this.labelState);
-            this.Font = new Font("宋体", 12f, FontStyle.Regular, GraphicsUnit.Pixel);
-            base.FormBorderStyle = FormBorderStyle.FixedDialog;
-            base.Name = "FormOrder";
-            base.StartPosition = FormStartPosition.CenterParent;
-            this.Text = "购买授权";
             base.ResumeLayout(false);
+            base.PerformLayout();
         }
-
-        private Button buttonClose;
 
         private Label labelState;
     }
