@@ -13,7 +13,7 @@ namespace synetec.Com
         private static readonly Random random = new Random();
 
         /// <summary>
-        /// 授权服务器通讯的密钥
+        /// 授权服务器通讯的密钥（厂商的密钥不在项目中，这是本项目自定的）
         /// </summary>
         private static readonly byte[] key = MD5.Create().ComputeHash(Encoding.UTF8.GetBytes("synetec"));
 
