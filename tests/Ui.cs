@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
 using System.Windows.Forms;
 using AppState;
@@ -55,6 +57,18 @@ namespace Tests
                 timer.Dispose();
             }
             return seen;
+        }
+
+        /// <summary>
+        /// A loopback port that nothing listens on, for a test's own listener.
+        /// </summary>
+        public static int FreePort()
+        {
+            TcpListener free = new TcpListener(IPAddress.Loopback, 0);
+            free.Start();
+            int port = ((IPEndPoint)free.LocalEndpoint).Port;
+            free.Stop();
+            return port;
         }
 
         public static T Field<T>(object owner, string name)

@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Net;
-using System.Net.Sockets;
 using System.Text;
 using System.Threading.Tasks;
 using synetec.Com;
@@ -14,10 +13,7 @@ namespace Tests
         [Fact]
         public async Task UploadPostsTheFileAsAMultipartFormWithCookiesAndReferer()
         {
-            TcpListener free = new TcpListener(IPAddress.Loopback, 0);
-            free.Start();
-            int port = ((IPEndPoint)free.LocalEndpoint).Port;
-            free.Stop();
+            int port = Ui.FreePort();
             string file = Path.GetTempFileName();
             File.WriteAllText(file, "图片内容");
             using (HttpListener server = new HttpListener())

@@ -103,7 +103,7 @@ namespace synetec
             this.lblUserPass.Name = "lblUserPass";
             this.lblUserPass.Size = new System.Drawing.Size(65, 12);
             this.lblUserPass.TabIndex = 19;
-            this.lblUserPass.Text = "手机号：";
+            this.lblUserPass.Text = "密码：";
             // 
             // lblUserName
             // 
@@ -311,7 +311,7 @@ namespace synetec
             string JsonString = JsonConvert.SerializeObject(user);
 
             HttpProc http = new HttpProc();
-            string strReceive = http.GetUrlLoop("http://app.example/public/helper.php", "ActName=Account&ActType=LogIn&Params=" + HelperUtils.Encrypt(JsonString), GlobalState.DefaultText + "public/helper.php", "", null);
+            string strReceive = http.GetUrlLoop("POST", "ActName=Account&ActType=LogIn&Params=" + HelperUtils.Encrypt(JsonString), GlobalState.DefaultText + "public/helper.php", "", null);
             if (strReceive == "")
             {
                 MessageBoxHelper.ShowMessage("连接登陆服务器失败,请重试");

@@ -21,7 +21,12 @@ namespace synetec
             CefSettings set = new CefSettings();
             set.Locale = "zh-CN";
             Cef.Initialize(set);
-            if (new FormLogin().ShowDialog() == DialogResult.OK)
+            DialogResult result;
+            using (FormLogin login = new FormLogin())
+            {
+                result = login.ShowDialog();
+            }
+            if (result == DialogResult.OK)
             {
                 // FormMain shuts Cef down when it closes.
                 Application.Run(new FormMain());
