@@ -18,7 +18,7 @@ namespace Tests
     /// </summary>
     public class BaiduLoginTests : IDisposable
     {
-        private const string ZoomKey = @"HKEY_CURRENT_USER\Software\Microsoft\Internet Explorer\Main";
+        private const string ZoomKey = @"HKEY_CURRENT_USER\Control Panel\Desktop\WindowMetrics";
 
         public BaiduLoginTests()
         {
@@ -72,7 +72,7 @@ namespace Tests
         public void NameFromThePageAndItsCookiesCloseTheLoginWithOk()
         {
             Page("{'un':'%E5%BC%A0%E4%B8%89','uid':'1'}");
-            Registry.SetValue(ZoomKey, "Window_Placement", 0x90);
+            Registry.SetValue(ZoomKey, "AppliedDPI", 144);
             try
             {
                 using (FormBaiduLogin login = new FormBaiduLogin())
@@ -92,7 +92,7 @@ namespace Tests
             }
             finally
             {
-                Registry.CurrentUser.OpenSubKey(@"Software\Microsoft\Internet Explorer\Main", true).DeleteValue("Window_Placement");
+                Registry.CurrentUser.OpenSubKey(@"Control Panel\Desktop\WindowMetrics", true).DeleteValue("AppliedDPI");
             }
         }
 

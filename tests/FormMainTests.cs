@@ -55,7 +55,6 @@ namespace Tests
             Assert.Equal("CopyAndPasteB", entries["pasteBMenuItem"]);
             Assert.Equal("CopyAndPasteC", entries["pasteCMenuItem"]);
             Assert.Equal("OpenHomePage", entries["homeMenuItem"]);
-            Assert.Equal("CheckAuthorization", entries["authMenuItem"]);
             Assert.Equal("ShowEditPassDialog", entries["editPassMenuItem"]);
             Assert.Equal("ShowSupportDialog", entries["supportMenuItem"]);
             Assert.Equal("ShowOrderDialog", entries["orderMenuItem"]);
@@ -65,6 +64,11 @@ namespace Tests
             Assert.Equal("DeleteSelected", entries["deleteListMenuItem"]);
             Assert.Equal("OnStartClick", entries["saveButton"]);
             Assert.Equal("OnStopClick", entries["stopButton"]);
+            Assert.DoesNotContain(entries.Keys, name => Ui.Field<ToolStripItem>(form, name).Text == "检查授权");
+            Timer timer = Ui.Field<Timer>(form, "autoSendTimer");
+            Assert.Equal("CheckAuthorization", string.Join(",", Ui.Field<EventHandler>(timer, "Tick").GetInvocationList().Select(d => d.Method.Name)));
+            Assert.Equal(60000, timer.Interval);
+            Assert.False(timer.Enabled);
             Assert.Equal("FormMain_Load", Ui.Handler(form, "LoadEvent"));
             Assert.Equal("OnKeyDown", Ui.Handler(form, "KeyDownEvent"));
             Assert.True(form.KeyPreview);

@@ -58,6 +58,26 @@ namespace Tests
             {
                 Assert.Equal(new[] { "s1", "s2", "s3" }, items.Where(i => i.StartsWith(pair + "|")).Select(i => i.Split('|')[2]).OrderBy(s => s));
             }
+
+            // Fewer rows than third words: every row still meets every third word once.
+            Assert.Empty(Ok("18岁\r\n20岁", "北京", "A型\r\nB型\r\nO型\r\nAB型", true));
+            items = Items();
+            Assert.Equal(8, items.Distinct().Count());
+            Assert.Equal(8, items.Length);
+            Assert.Contains("18岁|北京|B型", items);
+            Assert.Contains("18岁|北京|AB型", items);
+        }
+
+        [Fact]
+        public void PlaceholdersGoInAtTheCaretOneAfterAnother()
+        {
+            form.templateTextBox.Text = "交友吧";
+            form.templateTextBox.SelectionStart = 0;
+            Ui.Field<Button>(form, "btnInsertFirst").PerformClick();
+            Ui.Field<Button>(form, "btnInsertSecond").PerformClick();
+            Ui.Field<Button>(form, "btnInsertThird").PerformClick();
+            Assert.Equal("@年龄@@组名@@血型@交友吧", form.templateTextBox.Text);
+            Assert.Equal(12, form.templateTextBox.SelectionStart);
         }
 
         [Fact]

@@ -56,7 +56,7 @@ namespace synetec
         {
             // GetValue returns 60 when the value name is missing and null when the key is missing.
             // 60 falls to the default case, so no zoom is applied.
-            object obj2 = Registry.GetValue(@"HKEY_CURRENT_USER\Software\Microsoft\Internet Explorer\Main", "Window_Placement", 60);
+            object obj2 = Registry.GetValue(@"HKEY_CURRENT_USER\Control Panel\Desktop\WindowMetrics", "AppliedDPI", 60);
             if (obj2 != null)
             {
                 switch (((int)obj2))

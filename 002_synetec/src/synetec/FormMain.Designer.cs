@@ -42,7 +42,6 @@ namespace synetec
         private ToolStripMenuItem pasteBMenuItem;
         private ToolStripMenuItem pasteCMenuItem;
         private ToolStripMenuItem homeMenuItem;
-        private ToolStripMenuItem authMenuItem;
         private ToolStripMenuItem editPassMenuItem;
         private ToolStripMenuItem supportMenuItem;
         private ToolStripMenuItem orderMenuItem;
@@ -98,7 +97,6 @@ namespace synetec
             this.pasteBMenuItem = new ToolStripMenuItem();
             this.pasteCMenuItem = new ToolStripMenuItem();
             this.homeMenuItem = new ToolStripMenuItem();
-            this.authMenuItem = new ToolStripMenuItem();
             this.editPassMenuItem = new ToolStripMenuItem();
             this.supportMenuItem = new ToolStripMenuItem();
             this.orderMenuItem = new ToolStripMenuItem();
@@ -144,7 +142,7 @@ namespace synetec
             this.accountMenu.Text = "账号";
             this.toolMenu.DropDownItems.AddRange(new ToolStripItem[] { this.copyMenuItem, this.pasteAMenuItem, this.pasteBMenuItem, this.pasteCMenuItem });
             this.toolMenu.Text = "工具";
-            this.helpMenu.DropDownItems.AddRange(new ToolStripItem[] { this.homeMenuItem, this.authMenuItem, this.editPassMenuItem, this.supportMenuItem, this.orderMenuItem, this.sysMenuItem });
+            this.helpMenu.DropDownItems.AddRange(new ToolStripItem[] { this.homeMenuItem, this.editPassMenuItem, this.supportMenuItem, this.orderMenuItem, this.sysMenuItem });
             this.helpMenu.Text = "帮助";
             this.importMenuItem.Text = "导入标题…";
             this.importMenuItem.Click += new EventHandler(this.OnImportFileClick);
@@ -180,8 +178,6 @@ namespace synetec
             this.pasteCMenuItem.Click += new EventHandler(this.CopyAndPasteC);
             this.homeMenuItem.Text = "官方网站";
             this.homeMenuItem.Click += new EventHandler(this.OpenHomePage);
-            this.authMenuItem.Text = "检查授权";
-            this.authMenuItem.Click += new EventHandler(this.CheckAuthorization);
             this.editPassMenuItem.Text = "修改密码…";
             this.editPassMenuItem.Click += new EventHandler(this.ShowEditPassDialog);
             this.supportMenuItem.Text = "联系客服…";
@@ -269,6 +265,11 @@ namespace synetec
             // 
             this.exportDialog.Filter = "文本文件|*.txt";
             this.importDialog.Filter = "文本文件|*.txt";
+            // 
+            // autoSendTimer
+            // 
+            this.autoSendTimer.Interval = 60000;
+            this.autoSendTimer.Tick += new EventHandler(this.CheckAuthorization);
             // 
             // FormMain
             // 

@@ -192,19 +192,19 @@ namespace synetec {
             // Assigning Text resets the caret, so the caret position is saved first and set again
             // after the insert.
             this.templateTextBox.Text = this.templateTextBox.Text.Insert(selectionStart, "@年龄@");
-            this.templateTextBox.SelectionStart = selectionStart + 5;
+            this.templateTextBox.SelectionStart = selectionStart + "@年龄@".Length;
         }
 
         private void btnInsertSecond_Click(object sender, EventArgs e) {
             int selectionStart = this.templateTextBox.SelectionStart;
             this.templateTextBox.Text = this.templateTextBox.Text.Insert(selectionStart, "@组名@");
-            this.templateTextBox.SelectionStart = selectionStart + 5;
+            this.templateTextBox.SelectionStart = selectionStart + "@组名@".Length;
         }
 
         private void btnInsertThird_Click(object sender, EventArgs e) {
             int selectionStart = this.templateTextBox.SelectionStart;
             this.templateTextBox.Text = this.templateTextBox.Text.Insert(selectionStart, "@血型@");
-            this.templateTextBox.SelectionStart = selectionStart + 6;
+            this.templateTextBox.SelectionStart = selectionStart + "@血型@".Length;
         }
 
         private void btnOk_Click(object sender, EventArgs e) {
@@ -303,8 +303,8 @@ namespace synetec {
                     // as they are.
                     this.BuildOffsetItems(this.firstList, this.secondList);
                     if (this.cbCross.Checked) {
-                        // Both expansions give rows times words entries. They differ only in where
-                        // the word index starts each round.
+                        // Both expansions give rows times words entries; in each, copy i starts the
+                        // word index at word i, so every row meets every third word once.
                         if (this.SdItems.Count < this.thirdList.Count) {
                             this.ExpandWithThirdColumn(this.thirdList);
                         } else {
@@ -414,14 +414,15 @@ namespace synetec {
         }
 
         /// <summary>
-        /// Rebuilds SdItems as arr3.Count copies of the current rows. The arr3 index keeps running
-        /// from one copy to the next.
+        /// Rebuilds SdItems as arr3.Count copies of the current rows. Copy i starts arr3 at index i,
+        /// so each row meets every third word once.
         /// </summary>
         public void ExpandWithThirdColumn(List<string> arr3) {
             if (arr3.Count != 0) {
                 int num = 0;
                 List<SdItem> list = new List<SdItem>();
                 for (int i = 0; i < arr3.Count; i++) {
+                    num = i;
                     for (int j = 0; j < this.SdItems.Count; j++) {
                         list.Add(new SdItem(this.SdItems[j].Param1, this.SdItems[j].Param2, arr3[num]));
                         num++;
@@ -435,7 +436,7 @@ namespace synetec {
         }
 
         /// <summary>
-        /// Same size as ExpandWithThirdColumn, but copy i starts arr3 at index i, so each row meets
+        /// Same as ExpandWithThirdColumn: copy i starts arr3 at index i, so each row meets
         /// every third word once.
         /// </summary>
         public void ExpandWithThirdOffset(List<string> arr3) {
