@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using CefSharp;
 using CefSharp.WinForms;
 using ChromeSender;
+using Microsoft.Win32;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -16,6 +17,7 @@ namespace Tests
 {
     public class ChromeSenderTests : IDisposable
     {
+        private const string ZoomKey = @"HKEY_CURRENT_USER\Control Panel\Desktop\WindowMetrics";
         private readonly string dataPath = "t" + Guid.NewGuid().ToString("N").Substring(0, 8);
         private FormChrome form;
 
@@ -71,6 +73,25 @@ namespace Tests
             Assert.Equal(1, RunExe("测试吧 user1", 30000));
             Assert.Equal(1, RunExe("", 30000));
             Assert.Equal(-1, RunExe("测试吧 user1 " + dataPath, 4000));
+        }
+
+        [Fact]
+        public void StartZoomsOutFourStepsAtTwoHundredPercent()
+        {
+            Registry.SetValue(ZoomKey, "AppliedDPI", 192);
+            Timer close = new Timer { Interval = 100 };
+            close.Tick += (s, e) => Application.OpenForms.OfType<FormChrome>().ToList().ForEach(f => f.Close());
+            close.Start();
+            try
+            {
+                typeof(FormChrome).Assembly.GetType("ChromeSender.Program").GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { new[] { "测试吧", "user1", dataPath } });
+                Assert.Equal(-4, Config.ZoomLevel);
+            }
+            finally
+            {
+                close.Dispose();
+                Registry.CurrentUser.OpenSubKey(@"Control Panel\Desktop\WindowMetrics", true).DeleteValue("AppliedDPI");
+            }
         }
 
         [Fact]

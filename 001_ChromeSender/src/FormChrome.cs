@@ -54,7 +54,8 @@ namespace ChromeSender
                 browser.SetZoomLevel(Config.ZoomLevel);
             }
             // Restarts the scroll timer after every frame load, including frames inside the page.
-            timer1.Enabled = true;
+            // The event comes on a browser thread, so the timer is switched on the UI thread.
+            BeginInvoke(new MethodInvoker(() => timer1.Enabled = true));
         }
 
         private void Form1_Load(object sender, EventArgs e)

@@ -39,7 +39,7 @@ namespace ChromeSender
                             Config.ZoomLevel = -2; break;
                         case 0xA8: // 175%
                             Config.ZoomLevel = -3; break;
-                        case 0xC8: // 200%
+                        case 0xC0: // 200%
                             Config.ZoomLevel = -4; break;
                         default: // 100%
                             Config.ZoomLevel = 0; break;
