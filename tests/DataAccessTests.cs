@@ -75,6 +75,7 @@ namespace Tests
             Assert.Equal(3, access.GetMaxId("ID", "贴吧标题"));
             Assert.Equal("二", access.GetFiledValue("select 标题 from 贴吧标题 where ID = 2"));
             Assert.Equal("3", access.GetFiledSum("ID", "贴吧标题"));
+            Assert.Equal(2, access.GetTable("", "select * from 贴吧标题").Rows.Count);
         }
 
         [Fact]
@@ -87,6 +88,10 @@ namespace Tests
             access.dr["标题"] = "也保留";
             access.TranBuilderClose();
             Assert.Equal(2, access.TranGetRsCount("贴吧标题"));
+            Assert.Equal(2, access.TranGetTable("select * from 贴吧标题").Rows.Count);
+            var reader = access.TranGetDataReader("select 标题 from 贴吧标题 where 标题 = '也保留'");
+            Assert.True(reader.Read());
+            reader.Close();
             access.TranEnd();
 
             access.TranBegin();
@@ -118,7 +123,7 @@ namespace Tests
         {
             DataAccess access = new DataAccess();
             Assert.Equal("ab中...", access.CutStr("ab中x", 4));
-            Assert.Equal("abcd...", access.CutStr("abcd", 4));
+            Assert.Equal("abcd", access.CutStr("abcd", 4));
             Assert.Equal("ab", access.CutStr("ab", 4));
             Assert.Null(access.CutStr(null, 4));
             Assert.Matches("^[0-9]{6}$", access.GetRandom(6));
@@ -129,8 +134,9 @@ namespace Tests
             Assert.Equal("cdef", access.GetLastStr("abcdef", "xyz"));
             Assert.Equal("a", access.GetFirstStr("a_b_c", "_"));
             Assert.Equal("abc", access.GetFirstStr("abc", "_"));
-            Assert.Equal("a&#8216;'b&quot;c", access.GetHtmlFormat("a'b\"c"));
+            Assert.Equal("a&#8216;b&quot;c", access.GetHtmlFormat("a'b\"c"));
             Assert.Equal("", access.GetHtmlFormat(null));
+            Assert.Equal("zhongguo a", access.GetSpell("中国 a"));
         }
     }
 }

@@ -193,6 +193,22 @@ namespace Tests
         }
 
         [Fact]
+        public void StopOnTheProgressDialogEndsTheRunAndClosesIt()
+        {
+            bool stopped = false;
+            using (FormProcess progress = new FormProcess { TdStart = () => System.Threading.Thread.Sleep(System.Threading.Timeout.Infinite), BShowStop = true, StopProcess = () => stopped = true })
+            {
+                Ui.Answering(() => progress.ShowDialog(), f =>
+                {
+                    Ui.Field<Button>(f, "m_btnStop").PerformClick();
+                    return f.DialogResult == DialogResult.None ? DialogResult.Abort : f.DialogResult;
+                });
+                Assert.Equal(DialogResult.Cancel, progress.DialogResult);
+                Assert.True(stopped);
+            }
+        }
+
+        [Fact]
         public void StartAndStopSwitchTheButtonsAndTheTimer()
         {
             ToolStripButton start = Ui.Field<ToolStripButton>(form, "saveButton");

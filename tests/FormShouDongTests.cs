@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using AppState;
 using synetec;
@@ -91,6 +92,19 @@ namespace Tests
 
             Ok("", "", "s1", true);
             Assert.Equal(new[] { "||s1" }, Items());
+        }
+
+        [Fact]
+        public void ClosedRegionPickerDropsTheNodesItsWorkersStillAdd()
+        {
+            FormDiMing picker = new FormDiMing();
+            picker.CreateControl();
+            picker.Dispose();
+            Exception error = null;
+            Thread worker = new Thread(() => error = Record.Exception(() => picker.AddNode(new TreeNode(), new TreeNode())));
+            worker.Start();
+            worker.Join();
+            Assert.Null(error);
         }
 
         [Fact]

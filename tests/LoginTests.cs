@@ -18,6 +18,7 @@ namespace Tests
     {
         private readonly string startFolder = Environment.CurrentDirectory;
         private readonly string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+        private readonly string userFile = Path.Combine(Application.StartupPath, "user.xml");
 
         public LoginTests()
         {
@@ -29,6 +30,7 @@ namespace Tests
         {
             Environment.CurrentDirectory = startFolder;
             Directory.Delete(folder, true);
+            File.Delete(userFile);
         }
 
         [Fact]
@@ -39,7 +41,7 @@ namespace Tests
                 new User { UserName = "alice", UserPass = "", Selected = false },
                 new User { UserName = "bob", UserPass = "secret", Selected = true }
             };
-            using (FileStream stream = File.Create("user.xml"))
+            using (FileStream stream = File.Create(userFile))
             {
                 new XmlSerializer(typeof(List<User>)).Serialize(stream, users);
             }
@@ -51,6 +53,8 @@ namespace Tests
                 Assert.Equal(new[] { "alice", "bob" }, userName.Items.Cast<string>());
                 Assert.Equal("bob", userName.Text);
                 Assert.Equal("secret", form.tbUserPass.Text);
+                form.SaveUserData();
+                Assert.DoesNotContain("secret", File.ReadAllText(userFile));
                 Assert.NotNull(form.Icon);
                 Assert.NotNull(form.Controls.OfType<PictureBox>().Single(p => p.Dock == DockStyle.Top).Image);
                 Assert.Equal("密码：", Ui.Field<Label>(form, "lblUserPass").Text);
@@ -64,6 +68,22 @@ namespace Tests
                 form.tbUserPass.Text = "secret";
                 Assert.Equal(new[] { "连接登陆服务器失败,请重试" }, Ui.Answering(login.PerformClick));
                 Assert.NotEqual(DialogResult.OK, form.DialogResult);
+            }
+        }
+
+        [Fact]
+        public void RegistrationMasksBothPasswordFields()
+        {
+            using (FormLogin form = new FormLogin())
+            {
+                form.Show();
+                char[] masks = null;
+                Ui.Answering(() => Ui.Call(form, "linkRegUser_LinkClicked", null, null), f =>
+                {
+                    masks = new[] { ((FormReg)f).tbUserPass.PasswordChar, Ui.Field<TextBox>(f, "tbConfirmPass").PasswordChar };
+                    return DialogResult.Cancel;
+                });
+                Assert.Equal(new[] { '*', '*' }, masks);
             }
         }
 

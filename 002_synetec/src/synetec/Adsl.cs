@@ -50,15 +50,23 @@ namespace synetec
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public void DisConnent()
         {
-            var process = new Process();
-            process.StartInfo.FileName = Resources2.StringTable.Get(2676);
-            process.StartInfo.UseShellExecute = false;
-            process.StartInfo.Arguments = Resources2.StringTable.Get(2694);
-            process.StartInfo.RedirectStandardInput = true;
-            process.StartInfo.RedirectStandardOutput = true;
-            process.StartInfo.RedirectStandardError = true;
-            process.StartInfo.CreateNoWindow = true;
-            process.Start();
+            using (var process = new Process())
+            {
+                process.StartInfo.FileName = Resources2.StringTable.Get(2676);
+                process.StartInfo.UseShellExecute = false;
+                process.StartInfo.Arguments = Resources2.StringTable.Get(2694);
+                process.StartInfo.RedirectStandardInput = true;
+                process.StartInfo.RedirectStandardOutput = true;
+                process.StartInfo.RedirectStandardError = true;
+                process.StartInfo.CreateNoWindow = true;
+                process.Start();
+                // The redirected pipes are closed and drained until the dialler exits, so it
+                // cannot block on them and its handles are released.
+                process.StandardInput.Close();
+                process.BeginOutputReadLine();
+                process.BeginErrorReadLine();
+                process.WaitForExit();
+            }
         }
         /// <summary>
         /// 连接宽带
@@ -66,15 +74,23 @@ namespace synetec
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public void Connect()
         {
-            var process = new Process();
-            process.StartInfo.FileName = Resources2.StringTable.Get(2676);
-            process.StartInfo.UseShellExecute = false;
-            process.StartInfo.Arguments = string.Format(Resources2.StringTable.Get(2720), Name, UserName, UserPass);
-            process.StartInfo.RedirectStandardInput = true;
-            process.StartInfo.RedirectStandardOutput = true;
-            process.StartInfo.RedirectStandardError = true;
-            process.StartInfo.CreateNoWindow = true;
-            process.Start();
+            using (var process = new Process())
+            {
+                process.StartInfo.FileName = Resources2.StringTable.Get(2676);
+                process.StartInfo.UseShellExecute = false;
+                process.StartInfo.Arguments = string.Format(Resources2.StringTable.Get(2720), Name, UserName, UserPass);
+                process.StartInfo.RedirectStandardInput = true;
+                process.StartInfo.RedirectStandardOutput = true;
+                process.StartInfo.RedirectStandardError = true;
+                process.StartInfo.CreateNoWindow = true;
+                process.Start();
+                // The redirected pipes are closed and drained until the dialler exits, so it
+                // cannot block on them and its handles are released.
+                process.StandardInput.Close();
+                process.BeginOutputReadLine();
+                process.BeginErrorReadLine();
+                process.WaitForExit();
+            }
         }
     }
 }

@@ -73,7 +73,7 @@ namespace synetec
                         this.W = -3.0;
                         break;
 
-                    case 200:
+                    case 0xc0:
                         this.W = -4.0;
                         break;
 
@@ -82,7 +82,7 @@ namespace synetec
                         break;
                 }
             }
-            this.DataPath = DateTime.Now.ToString("yyyy-MM-dd-hh-mm-ss");
+            this.DataPath = DateTime.Now.ToString("yyyy-MM-dd-HH-mm-ss");
             this.chromiumWebBrowser = new ChromiumWebBrowser("tieba.baidu.com");
             this.chromiumWebBrowser.FrameLoadEnd += this.chromiumWebBrowser_FrameLoadEnd;
             // Each load gets its own cache folder under Cookie, named by the timestamp, so an

@@ -145,8 +145,13 @@ namespace synetec
         public void AddNode(TreeNode parentNode, TreeNode subNode)
         {
             // Worker threads must not touch the TreeView directly. Invoke runs the add on the UI
-            // thread and blocks the caller until it is done.
-            this.Invoke(new AddNodeHandler(this.AddNodeMethod), new object[] { parentNode, subNode });
+            // thread and blocks the caller until it is done. Once the dialog is closed and
+            // disposed, Invoke throws and the node is dropped.
+            try
+            {
+                this.Invoke(new AddNodeHandler(this.AddNodeMethod), new object[] { parentNode, subNode });
+            }
+            catch (InvalidOperationException) { }
         }
 
         public void AddNodeMethod(TreeNode parentNode, TreeNode subNode)
@@ -157,7 +162,11 @@ namespace synetec
 
         public void AddTreeNode(TreeView tv, TreeNode subNode)
         {
-            this.Invoke(new AddTreeNodeHandler(this.AddTreeNodeMethod), new object[] { tv, subNode });
+            try
+            {
+                this.Invoke(new AddTreeNodeHandler(this.AddTreeNodeMethod), new object[] { tv, subNode });
+            }
+            catch (InvalidOperationException) { }
         }
 
         public void AddTreeNodeMethod(TreeView tv, TreeNode subNode)

@@ -375,7 +375,7 @@ namespace synetec
         {
             userlist = new List<User>();
             
-                using (FileStream fileStream = new FileStream("user.xml", FileMode.OpenOrCreate))
+                using (FileStream fileStream = new FileStream(Application.StartupPath + "\\user.xml", FileMode.OpenOrCreate))
                 {
                     if (fileStream.Length > 0)
                     {
@@ -395,7 +395,7 @@ namespace synetec
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public void SaveUserData()
         {
-            using (FileStream fileStream = new FileStream("user.xml", FileMode.Create))
+            using (FileStream fileStream = new FileStream(Application.StartupPath + "\\user.xml", FileMode.Create))
             {
                 XmlSerializer xmlFormat = new XmlSerializer(typeof(List<User>));
                 xmlFormat.Serialize(fileStream, userlist);

@@ -157,12 +157,18 @@ namespace synetec
 
         private void ShowPromoDialog(object sender, LinkLabelLinkClickedEventArgs e)
         {
-            new FormTuiGuang().ShowDialog();
+            using (FormTuiGuang form = new FormTuiGuang())
+            {
+                form.ShowDialog();
+            }
         }
 
         private void ShowSystemDialog(object sender, EventArgs e)
         {
-            new FormSys().ShowDialog();
+            using (FormSys form = new FormSys())
+            {
+                form.ShowDialog();
+            }
         }
 
         protected override void Dispose(bool disposing)

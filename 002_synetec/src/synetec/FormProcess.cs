@@ -196,6 +196,9 @@ namespace synetec
                 }
                 catch { }
             }
+            // A stopped run closes the dialog as a failure, as ErrorProcMethod does.
+            InvokeStopProcess();
+            DialogResult = DialogResult.Cancel;
         }
         public void ShowWait()
         {

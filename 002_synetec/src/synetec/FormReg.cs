@@ -156,8 +156,10 @@ namespace synetec
         {
             HttpProc Proc = new HttpProc();
             Image img = Proc.GetImage(Resources2.StringTable.GetString(14008), "", AppState.GlobalState.DefaultText + Resources2.StringTable.GetString(31302), "", cookieContainer);
-
+            // The previous captcha is released once the new one is shown.
+            Image old = picVerifyCode.Image;
             picVerifyCode.Image = img;
+            if (old != null) old.Dispose();
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void FormReg_Load(object b, System.EventArgs c)
@@ -256,6 +258,7 @@ namespace synetec
             tbUserPass.Location = new System.Drawing.Point(104, 58);
             tbUserPass.Margin = new System.Windows.Forms.Padding(2);
             tbUserPass.Name = Resources2.StringTable.GetString(7906);
+            tbUserPass.PasswordChar = '*';
             tbUserPass.Size = new System.Drawing.Size(156, 21);
             tbUserPass.TabIndex = 1;
             // 
@@ -325,6 +328,7 @@ namespace synetec
             tbConfirmPass.Location = new System.Drawing.Point(104, 85);
             tbConfirmPass.Margin = new System.Windows.Forms.Padding(2);
             tbConfirmPass.Name = Resources2.StringTable.GetString(7806);
+            tbConfirmPass.PasswordChar = '*';
             tbConfirmPass.Size = new System.Drawing.Size(156, 21);
             tbConfirmPass.TabIndex = 2;
             // 

@@ -160,7 +160,7 @@ namespace synetec {
             }
             // This pass rewrites the whole box, including lines that were there before the picker
             // ran.
-            tb.Text = tb.Text.Replace("男生", "男生").Replace("生男", "男生").Replace("生女", "女生");
+            tb.Text = tb.Text.Replace("男生生", "男生").Replace("生男", "男生").Replace("生女", "女生").Replace("女生生", "女生");
         }
 
         /// <summary>

@@ -32,8 +32,10 @@ namespace synetec
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static object GetRegistryValue(string keyPath, string keyName)
         {
-            var registryKey = GetRegistryKey(keyPath);
-            return registryKey?.GetValue(keyName);
+            using (var registryKey = GetRegistryKey(keyPath))
+            {
+                return registryKey?.GetValue(keyName);
+            }
         }
 
     }

@@ -1,3 +1,9 @@
+using System;
+using System.Security.Cryptography;
+using System.Text;
+using System.Xml.Serialization;
+using Newtonsoft.Json;
+
 namespace synetec
 {
     /// <summary>
@@ -7,7 +13,31 @@ namespace synetec
     {
         public string UserName { get; set; }
 
+        [XmlIgnore]
         public string UserPass { get; set; }
+
+        /// <summary>
+        /// user.xml 里的密码：按当前系统用户加密保存；加密前存下的明文照原样读入
+        /// </summary>
+        [XmlElement("UserPass"), JsonIgnore]
+        public string SavedPass
+        {
+            get
+            {
+                return string.IsNullOrEmpty(UserPass) ? UserPass : Convert.ToBase64String(ProtectedData.Protect(Encoding.UTF8.GetBytes(UserPass), null, DataProtectionScope.CurrentUser));
+            }
+            set
+            {
+                try
+                {
+                    UserPass = Encoding.UTF8.GetString(ProtectedData.Unprotect(Convert.FromBase64String(value), null, DataProtectionScope.CurrentUser));
+                }
+                catch (Exception e) when (e is FormatException || e is CryptographicException)
+                {
+                    UserPass = value;
+                }
+            }
+        }
 
         public bool Selected { get; set; }
 

@@ -17,6 +17,8 @@ namespace synetec.Com
         public DataRow dr;
         public   OleDbTransaction tran;
         string path;
+        // One generator for all calls: Randoms made close together share a time seed and repeat.
+        static readonly Random rand = new Random();
         // The Jet provider up to Data Source, and the folder and file that FormLogin.CreateDb makes
         // for each profile under the startup folder.
         const string Provider = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=";
@@ -58,9 +60,9 @@ namespace synetec.Com
 
             catch(Exception ex)
             {
-                // A failed open is only shown in a message box. cn stays assigned but closed, so
-                // the caller carries on and the next command execution throws.
+                // A failed open is shown in a message box and then thrown on to the caller.
                 MessageBox.Show(ex.ToString());
+                throw;
             }
         }
 
@@ -83,28 +85,33 @@ namespace synetec.Com
             OleDbCommand comm = new OleDbCommand(ProcName, cn);
 
             comm.CommandType = CommandType.StoredProcedure;
-            if (prams != null)
-            {
-                // OLE DB binds parameters by position, not by name, so prams must be in the order
-                // the procedure declares them.
-                foreach (OleDbParameter parameter in prams)
-                    comm.Parameters.Add(parameter);
-            }
-
-            // The return value parameter is added after the caller's parameters.
+            // OLE DB binds parameters by position, not by name, and the return value comes first,
+            // so it is added before the caller's parameters.
             comm.Parameters.Add(
                 new OleDbParameter("ReturnValue",
                 OleDbType.BigInt, 4, ParameterDirection.ReturnValue,
                 false, 0, 0, string.Empty, DataRowVersion.Default, null));
+            if (prams != null)
+            {
+                // prams must be in the order the procedure declares them.
+                foreach (OleDbParameter parameter in prams)
+                    comm.Parameters.Add(parameter);
+            }
+
             return comm;
         }
 
         public   void RunProc(string procName, OleDbParameter[] prams)
         {
             OleDbCommand comm = MakeProcCmd(procName, prams);
-            comm.ExecuteNonQuery();
-
-            Close();
+            try
+            {
+                comm.ExecuteNonQuery();
+            }
+            finally
+            {
+                Close();
+            }
         }
         public   void RunProc(string procName, OleDbParameter[] prams, out OleDbDataReader dataReader)
         {
@@ -118,7 +125,6 @@ namespace synetec.Com
 
         public  DataSet RunProcGetDs(string procName, OleDbParameter[] prams)
         {
-            Open();
             OleDbCommand comm = MakeProcCmd(procName, prams);
             comm.Connection = cn;
 
@@ -126,9 +132,14 @@ namespace synetec.Com
             DataSet drs = new DataSet();
             // The connection is closed after the fill. The DataSet stays usable because it holds
             // the rows itself.
-            da.Fill(drs);
-
-            cn.Close();
+            try
+            {
+                da.Fill(drs);
+            }
+            finally
+            {
+                cn.Close();
+            }
             return drs;
         }
 
@@ -137,9 +148,14 @@ namespace synetec.Com
             Open();
             OleDbDataAdapter da = new OleDbDataAdapter(str_Sql, cn);
             DataSet drs = new DataSet();
-            da.Fill(drs);
-
-            cn.Close();
+            try
+            {
+                da.Fill(drs);
+            }
+            finally
+            {
+                cn.Close();
+            }
             return drs;
         }
 
@@ -148,9 +164,14 @@ namespace synetec.Com
             Open();
             OleDbDataAdapter da = new OleDbDataAdapter(str_Sql, cn);
             DataSet drs = new DataSet();
-            da.Fill(drs, tablename);
-
-            cn.Close();
+            try
+            {
+                da.Fill(drs, tablename);
+            }
+            finally
+            {
+                cn.Close();
+            }
             return drs;
         }
 
@@ -171,7 +192,7 @@ namespace synetec.Com
         public  DataTable GetTable(string tablename, string str_Sql)
         {
             if (string.IsNullOrEmpty(tablename))
-                return GetDs(str_Sql).Tables[tablename];
+                return GetDs(str_Sql).Tables[0];
             return GetDs(tablename, str_Sql).Tables[tablename];
         }
 
@@ -189,8 +210,14 @@ namespace synetec.Com
         {
             Open();
             OleDbCommand dcmd = new OleDbCommand(str_Sql, cn);
-            dcmd.ExecuteNonQuery();
-            cn.Close();
+            try
+            {
+                dcmd.ExecuteNonQuery();
+            }
+            finally
+            {
+                cn.Close();
+            }
         }
 
         public  void Detail(string[] fileds, Control[] ctrls, string str_Sql)
@@ -491,8 +518,8 @@ namespace synetec.Com
 
         public  OleDbDataReader TranGetDataReader(string str_Sql)
         {
-            Open();
             OleDbCommand dcmd = new OleDbCommand(str_Sql, cn);
+            dcmd.Transaction = tran;
             OleDbDataReader dr = dcmd.ExecuteReader();
 
             return dr;
@@ -500,7 +527,6 @@ namespace synetec.Com
 
         public  DataSet TranGetDs(string str_Sql)
         {
-            Open();
             OleDbDataAdapter da = new OleDbDataAdapter(str_Sql, cn);
             da.SelectCommand.Transaction = tran;
             DataSet drs = new DataSet();
@@ -663,10 +689,10 @@ namespace synetec.Com
                     else
                     {
                         // Width reached. With StrLen 4, "ab中x" counts 1, 2, 4, so the result is
-                        // "ab中...". A string that fills the width exactly still gets "...", so
-                        // "abcd" with 4 gives "abcd...". A wide character can push the kept width
+                        // "ab中...". A string that fills the width exactly is returned whole, so
+                        // "abcd" with 4 gives "abcd". A wide character can push the kept width
                         // one past StrLen.
-                        Str = Str.Substring(0, i) + "...";
+                        Str = Str.Substring(0, i) + (i < Str.Length ? "..." : "");
                         break;
                     }
                 }
@@ -689,7 +715,7 @@ namespace synetec.Com
         public  string GetDateRandom(int int_Count)
         {
 
-            string nowt = DateTime.Now.ToString("yyyyMMddhhmmss");
+            string nowt = DateTime.Now.ToString("yyyyMMddHHmmss");
             nowt = nowt.Replace("-", "");
             nowt = nowt.Replace(":", "");
             nowt = nowt.Replace(" ", "");
@@ -710,8 +736,10 @@ namespace synetec.Com
                 int_str = int_str + "9";
             }
 
-            Random rand = new Random();
-            int_str = rand.Next(Int32.Parse(int_str)).ToString();
+            lock (rand)
+            {
+                int_str = rand.Next(Int32.Parse(int_str)).ToString();
+            }
 
             // Pads on the right with zeros to int_Count digits, e.g. 57 with 6 becomes "570000".
             // This changes the number itself, not only its length.
@@ -738,7 +766,7 @@ namespace synetec.Com
             {
                 strTemp = "";
             }
-            strTemp = strTemp.Replace("'", "&#8216;'");
+            strTemp = strTemp.Replace("'", "&#8216;");
             strTemp = strTemp.Replace("\"", "&quot;");
 
             return strTemp;
@@ -747,9 +775,9 @@ namespace synetec.Com
         public  string GetSecondStr(string strOriginal, string strSymbol)
         {
 
-            // Splits on '_' and returns the second piece, so "a_b_c" gives "b". Input without '_'
-            // throws IndexOutOfRangeException.
-            string[] splitStrs = strOriginal.Split('_');
+            // Splits on strSymbol and returns the second piece, so "a_b_c" with "_" gives "b".
+            // Input without strSymbol throws IndexOutOfRangeException.
+            string[] splitStrs = strOriginal.Split(new string[] { strSymbol }, StringSplitOptions.None);
             strOriginal = splitStrs[1];
 
             return strOriginal;
@@ -771,407 +799,407 @@ namespace synetec.Com
                 // The downward scan in p_getGBValue treats each key as the start of a range, so a
                 // new entry splits the range of the key below it. Hashtable.Add throws on a
                 // duplicate key, and the catch would then turn every call into an empty result.
-                dictionary.Add(-20319, "uang");
-                dictionary.Add(-20317, "ao");
-                dictionary.Add(-20304, "ai");
-                dictionary.Add(-20295, "an");
-                dictionary.Add(-20292, "ang");
-                dictionary.Add(-20283, "ao");
-                dictionary.Add(-20265, "ba");
-                dictionary.Add(-20257, "bai");
-                dictionary.Add(-20242, "ban");
-                dictionary.Add(-20230, "bang");
-                dictionary.Add(-20051, "bao");
-                dictionary.Add(-20036, "bei");
-                dictionary.Add(-20032, "ben");
-                dictionary.Add(-20026, "beng");
-                dictionary.Add(-20002, "bi");
-                dictionary.Add(-19990, "bian");
-                dictionary.Add(-19986, "biao");
-                dictionary.Add(-19982, "bie");
-                dictionary.Add(-19976, "bin");
-                dictionary.Add(-19805, "bing");
-                dictionary.Add(-19784, "bo");
-                dictionary.Add(-19775, "bu");
-                dictionary.Add(-19774, "ca");
-                dictionary.Add(-19763, "cai");
-                dictionary.Add(-19756, "can");
-                dictionary.Add(-19751, "cang");
-                dictionary.Add(-19746, "cao");
-                dictionary.Add(-19741, "ce");
-                dictionary.Add(-19739, "ceng");
-                dictionary.Add(-19728, "cha");
-                dictionary.Add(-19725, "chai");
-                dictionary.Add(-19715, "chan");
-                dictionary.Add(-19540, "chang");
-                dictionary.Add(-19531, "chao");
-                dictionary.Add(-19525, "che");
-                dictionary.Add(-19515, "chen");
-                dictionary.Add(-19500, "cheng");
-                dictionary.Add(-19484, "chi");
-                dictionary.Add(-19479, "chong");
-                dictionary.Add(-19467, "chou");
-                dictionary.Add(-19289, "chu");
-                dictionary.Add(-19288, "chuai");
-                dictionary.Add(-19281, "chuan");
-                dictionary.Add(-19275, "chuang");
-                dictionary.Add(-19270, "chui");
-                dictionary.Add(-19263, "chun");
-                dictionary.Add(-19261, "chuo");
-                dictionary.Add(-19249, "ci");
-                dictionary.Add(-19243, "cong");
-                dictionary.Add(-19242, "cou");
-                dictionary.Add(-19238, "cu");
-                dictionary.Add(-19235, "cuan");
-                dictionary.Add(-19227, "cui");
-                dictionary.Add(-19224, "cun");
-                dictionary.Add(-19218, "cuo");
-                dictionary.Add(-19212, "da");
-                dictionary.Add(-19038, "dai");
-                dictionary.Add(-19023, "dan");
-                dictionary.Add(-19018, "dang");
-                dictionary.Add(-19006, "dao");
-                dictionary.Add(-19003, "de");
-                dictionary.Add(-18996, "deng");
-                dictionary.Add(-18977, "di");
-                dictionary.Add(-18961, "dian");
-                dictionary.Add(-18952, "diao");
-                dictionary.Add(-18783, "die");
-                dictionary.Add(-18774, "ding");
-                dictionary.Add(-18773, "diu");
-                dictionary.Add(-18763, "dong");
-                dictionary.Add(-18756, "dou");
-                dictionary.Add(-18741, "du");
-                dictionary.Add(-18735, "duan");
-                dictionary.Add(-18731, "dui");
-                dictionary.Add(-18722, "dun");
-                dictionary.Add(-18710, "duo");
-                dictionary.Add(-18697, "e");
-                dictionary.Add(-18696, "en");
-                dictionary.Add(-18526, "er");
-                dictionary.Add(-18518, "fa");
-                dictionary.Add(-18501, "fan");
-                dictionary.Add(-18490, "fang");
-                dictionary.Add(-18478, "fei");
-                dictionary.Add(-18463, "fen");
-                dictionary.Add(-18448, "feng");
-                dictionary.Add(-18447, "fo");
-                dictionary.Add(-18446, "fou");
-                dictionary.Add(-18239, "fu");
-                dictionary.Add(-18237, "ga");
-                dictionary.Add(-18231, "gai");
-                dictionary.Add(-18220, "gan");
-                dictionary.Add(-18211, "gang");
-                dictionary.Add(-18201, "gao");
-                dictionary.Add(-18184, "ge");
-                dictionary.Add(-18183, "gei");
-                dictionary.Add(-18181, "gen");
-                dictionary.Add(-18012, "geng");
-                dictionary.Add(-17997, "gong");
-                dictionary.Add(-17988, "gou");
-                dictionary.Add(-17970, "gu");
-                dictionary.Add(-17964, "gua");
-                dictionary.Add(-17961, "guai");
-                dictionary.Add(-17950, "guan");
-                dictionary.Add(-17947, "guang");
-                dictionary.Add(-17931, "gui");
-                dictionary.Add(-17928, "gun");
-                dictionary.Add(-17922, "guo");
-                dictionary.Add(-17759, "ha");
-                dictionary.Add(-17752, "hai");
-                dictionary.Add(-17733, "han");
-                dictionary.Add(-17730, "hang");
-                dictionary.Add(-17721, "hao");
-                dictionary.Add(-17703, "he");
-                dictionary.Add(-17701, "hei");
-                dictionary.Add(-17697, "hen");
-                dictionary.Add(-17692, "heng");
-                dictionary.Add(-17683, "hong");
-                dictionary.Add(-17676, "hou");
-                dictionary.Add(-17496, "hu");
-                dictionary.Add(-17487, "hua");
-                dictionary.Add(-17482, "huai");
-                dictionary.Add(-17468, "huan");
-                dictionary.Add(-17454, "huang");
-                dictionary.Add(-17433, "hui");
-                dictionary.Add(-17427, "hun");
-                dictionary.Add(-17417, "huo");
-                dictionary.Add(-17202, "ji");
-                dictionary.Add(-17185, "jia");
-                dictionary.Add(-16983, "jian");
-                dictionary.Add(-16970, "jiang");
-                dictionary.Add(-16942, "jiao");
-                dictionary.Add(-16915, "jie");
-                dictionary.Add(-16733, "jin");
-                dictionary.Add(-16708, "jing");
-                dictionary.Add(-16706, "jiong");
-                dictionary.Add(-16689, "jiu");
-                dictionary.Add(-16664, "ju");
-                dictionary.Add(-16657, "juan");
-                dictionary.Add(-16647, "jue");
-                dictionary.Add(-16474, "jun");
-                dictionary.Add(-16470, "ka");
-                dictionary.Add(-16465, "kai");
-                dictionary.Add(-16459, "kan");
-                dictionary.Add(-16452, "kang");
-                dictionary.Add(-16448, "kao");
-                dictionary.Add(-16433, "ke");
-                dictionary.Add(-16429, "ken");
-                dictionary.Add(-16427, "keng");
-                dictionary.Add(-16423, "kong");
-                dictionary.Add(-16419, "kou");
-                dictionary.Add(-16412, "ku");
-                dictionary.Add(-16407, "kua");
-                dictionary.Add(-16403, "kuai");
-                dictionary.Add(-16401, "kuan");
-                dictionary.Add(-16393, "kuang");
-                dictionary.Add(-16220, "kui");
-                dictionary.Add(-16216, "kun");
-                dictionary.Add(-16212, "kuo");
-                dictionary.Add(-16205, "la");
-                dictionary.Add(-16202, "lai");
-                dictionary.Add(-16187, "lan");
-                dictionary.Add(-16180, "lang");
-                dictionary.Add(-16171, "lao");
-                dictionary.Add(-16169, "le");
-                dictionary.Add(-16158, "lei");
-                dictionary.Add(-16155, "leng");
-                dictionary.Add(-15959, "li");
-                dictionary.Add(-15958, "lia");
-                dictionary.Add(-15944, "lian");
-                dictionary.Add(-15933, "liang");
-                dictionary.Add(-15920, "liao");
-                dictionary.Add(-15915, "lie");
-                dictionary.Add(-15903, "lin");
-                dictionary.Add(-15889, "ling");
-                dictionary.Add(-15878, "liu");
-                dictionary.Add(-15707, "long");
-                dictionary.Add(-15701, "lou");
-                dictionary.Add(-15681, "lu");
-                dictionary.Add(-15667, "lv");
-                dictionary.Add(-15661, "luan");
-                dictionary.Add(-15659, "lue");
-                dictionary.Add(-15652, "lun");
-                dictionary.Add(-15640, "luo");
-                dictionary.Add(-15631, "ma");
-                dictionary.Add(-15625, "mai");
-                dictionary.Add(-15454, "man");
-                dictionary.Add(-15448, "mang");
-                dictionary.Add(-15436, "mao");
-                dictionary.Add(-15435, "me");
-                dictionary.Add(-15419, "mei");
-                dictionary.Add(-15416, "men");
-                dictionary.Add(-15408, "meng");
-                dictionary.Add(-15394, "mi");
-                dictionary.Add(-15385, "mian");
-                dictionary.Add(-15377, "miao");
-                dictionary.Add(-15375, "mie");
-                dictionary.Add(-15369, "min");
-                dictionary.Add(-15363, "ming");
-                dictionary.Add(-15362, "miu");
-                dictionary.Add(-15183, "mo");
-                dictionary.Add(-15180, "mou");
-                dictionary.Add(-15165, "mu");
-                dictionary.Add(-15158, "na");
-                dictionary.Add(-15153, "nai");
-                dictionary.Add(-15150, "nan");
-                dictionary.Add(-15149, "nang");
-                dictionary.Add(-15144, "nao");
-                dictionary.Add(-15143, "ne");
-                dictionary.Add(-15141, "nei");
-                dictionary.Add(-15140, "nen");
-                dictionary.Add(-15139, "neng");
-                dictionary.Add(-15128, "ni");
-                dictionary.Add(-15121, "nian");
-                dictionary.Add(-15119, "niang");
-                dictionary.Add(-15117, "niao");
-                dictionary.Add(-15110, "nie");
-                dictionary.Add(-15109, "nin");
-                dictionary.Add(-14941, "ning");
-                dictionary.Add(-14937, "niu");
-                dictionary.Add(-14933, "nong");
-                dictionary.Add(-14930, "nu");
-                dictionary.Add(-14929, "nv");
-                dictionary.Add(-14928, "nuan");
-                dictionary.Add(-14926, "nue");
-                dictionary.Add(-14922, "nuo");
-                dictionary.Add(-14921, "o");
-                dictionary.Add(-14914, "ou");
-                dictionary.Add(-14908, "pa");
-                dictionary.Add(-14902, "pai");
-                dictionary.Add(-14894, "pan");
-                dictionary.Add(-14889, "pang");
-                dictionary.Add(-14882, "pao");
-                dictionary.Add(-14873, "pei");
-                dictionary.Add(-14871, "pen");
-                dictionary.Add(-14857, "peng");
-                dictionary.Add(-14678, "pi");
-                dictionary.Add(-14674, "pian");
-                dictionary.Add(-14670, "piao");
-                dictionary.Add(-14668, "pie");
-                dictionary.Add(-14663, "pin");
-                dictionary.Add(-14654, "ping");
-                dictionary.Add(-14645, "po");
-                dictionary.Add(-14630, "pu");
-                dictionary.Add(-14594, "qi");
-                dictionary.Add(-14429, "qia");
-                dictionary.Add(-14407, "qian");
-                dictionary.Add(-14399, "qiang");
-                dictionary.Add(-14384, "qiao");
-                dictionary.Add(-14379, "qie");
-                dictionary.Add(-14368, "qin");
-                dictionary.Add(-14355, "qing");
-                dictionary.Add(-14353, "qiong");
-                dictionary.Add(-14345, "qiu");
-                dictionary.Add(-14170, "qu");
-                dictionary.Add(-14159, "quan");
-                dictionary.Add(-14151, "que");
-                dictionary.Add(-14149, "qun");
-                dictionary.Add(-14145, "ran");
-                dictionary.Add(-14140, "rang");
-                dictionary.Add(-14137, "rao");
-                dictionary.Add(-14135, "re");
-                dictionary.Add(-14125, "ren");
-                dictionary.Add(-14123, "reng");
-                dictionary.Add(-14122, "ri");
-                dictionary.Add(-14112, "rong");
-                dictionary.Add(-14109, "rou");
-                dictionary.Add(-14099, "ru");
-                dictionary.Add(-14097, "ruan");
-                dictionary.Add(-14094, "rui");
-                dictionary.Add(-14092, "run");
-                dictionary.Add(-14090, "ruo");
-                dictionary.Add(-14087, "sa");
-                dictionary.Add(-14083, "sai");
-                dictionary.Add(-13917, "san");
-                dictionary.Add(-13914, "sang");
-                dictionary.Add(-13910, "sao");
-                dictionary.Add(-13907, "se");
-                dictionary.Add(-13906, "sen");
-                dictionary.Add(-13905, "seng");
-                dictionary.Add(-13896, "sha");
-                dictionary.Add(-13894, "shai");
-                dictionary.Add(-13878, "shan");
-                dictionary.Add(-13870, "shang");
-                dictionary.Add(-13859, "shao");
-                dictionary.Add(-13847, "she");
-                dictionary.Add(-13831, "shen");
-                dictionary.Add(-13658, "sheng");
-                dictionary.Add(-13611, "shi");
-                dictionary.Add(-13601, "shou");
-                dictionary.Add(-13406, "shu");
-                dictionary.Add(-13404, "shua");
-                dictionary.Add(-13400, "shuai");
-                dictionary.Add(-13398, "shuan");
-                dictionary.Add(-13395, "shuang");
-                dictionary.Add(-13391, "shui");
-                dictionary.Add(-13387, "shun");
-                dictionary.Add(-13383, "shuo");
-                dictionary.Add(-13367, "si");
-                dictionary.Add(-13359, "song");
-                dictionary.Add(-13356, "sou");
-                dictionary.Add(-13343, "su");
-                dictionary.Add(-13340, "suan");
-                dictionary.Add(-13329, "sui");
-                dictionary.Add(-13326, "sun");
-                dictionary.Add(-13318, "suo");
-                dictionary.Add(-13147, "ta");
-                dictionary.Add(-13138, "tai");
-                dictionary.Add(-13120, "tan");
-                dictionary.Add(-13107, "tang");
-                dictionary.Add(-13096, "tao");
-                dictionary.Add(-13095, "te");
-                dictionary.Add(-13091, "teng");
-                dictionary.Add(-13076, "ti");
-                dictionary.Add(-13068, "tian");
-                dictionary.Add(-13063, "tiao");
-                dictionary.Add(-13060, "tie");
-                dictionary.Add(-12888, "ting");
-                dictionary.Add(-12875, "tong");
-                dictionary.Add(-12871, "tou");
-                dictionary.Add(-12860, "tu");
-                dictionary.Add(-12858, "tuan");
-                dictionary.Add(-12852, "tui");
-                dictionary.Add(-12849, "tun");
-                dictionary.Add(-12838, "tuo");
-                dictionary.Add(-12831, "wa");
-                dictionary.Add(-12829, "wai");
-                dictionary.Add(-12812, "wan");
-                dictionary.Add(-12802, "wang");
-                dictionary.Add(-12607, "wei");
-                dictionary.Add(-12597, "wen");
-                dictionary.Add(-12594, "weng");
-                dictionary.Add(-12585, "wo");
-                dictionary.Add(-12556, "wu");
-                dictionary.Add(-12359, "xi");
-                dictionary.Add(-12346, "xia");
-                dictionary.Add(-12320, "xian");
-                dictionary.Add(-12300, "xiang");
-                dictionary.Add(-12120, "xiao");
-                dictionary.Add(-12099, "xie");
-                dictionary.Add(-12089, "xin");
-                dictionary.Add(-12074, "xing");
-                dictionary.Add(-12067, "xiong");
-                dictionary.Add(-12058, "xiu");
-                dictionary.Add(-12039, "xu");
-                dictionary.Add(-11867, "xuan");
-                dictionary.Add(-11861, "xue");
-                dictionary.Add(-11847, "xun");
-                dictionary.Add(-11831, "ya");
-                dictionary.Add(-11798, "yan");
-                dictionary.Add(-11781, "yang");
-                dictionary.Add(-11604, "yao");
-                dictionary.Add(-11589, "ye");
-                dictionary.Add(-11536, "yi");
-                dictionary.Add(-11358, "yin");
-                dictionary.Add(-11340, "ying");
-                dictionary.Add(-11339, "yo");
-                dictionary.Add(-11324, "yong");
-                dictionary.Add(-11303, "you");
-                dictionary.Add(-11097, "yu");
-                dictionary.Add(-11077, "yuan");
-                dictionary.Add(-11067, "yue");
-                dictionary.Add(-11055, "yun");
-                dictionary.Add(-11052, "za");
-                dictionary.Add(-11045, "zai");
-                dictionary.Add(-11041, "zan");
-                dictionary.Add(-11038, "zang");
-                dictionary.Add(-11024, "zao");
-                dictionary.Add(-11020, "ze");
-                dictionary.Add(-11019, "zei");
-                dictionary.Add(-11018, "zen");
-                dictionary.Add(-11014, "zeng");
-                dictionary.Add(-10838, "zha");
-                dictionary.Add(-10832, "zhai");
-                dictionary.Add(-10815, "zhan");
-                dictionary.Add(-10800, "zhang");
-                dictionary.Add(-10790, "zhao");
-                dictionary.Add(-10780, "zhe");
-                dictionary.Add(-10764, "zhen");
-                dictionary.Add(-10587, "zheng");
-                dictionary.Add(-10544, "zhi");
-                dictionary.Add(-10533, "zhong");
-                dictionary.Add(-10519, "zhou");
-                dictionary.Add(-10331, "zhu");
-                dictionary.Add(-10329, "zhua");
-                dictionary.Add(-10328, "zhuai");
-                dictionary.Add(-10322, "zhuan");
-                dictionary.Add(-10315, "zhuang");
-                dictionary.Add(-10309, "zhui");
-                dictionary.Add(-10307, "zhun");
-                dictionary.Add(-10296, "zhuo");
-                dictionary.Add(-10281, "zi");
-                dictionary.Add(-10274, "zong");
-                dictionary.Add(-10270, "zou");
-                dictionary.Add(-10262, "zu");
-                dictionary.Add(-10260, "zuan");
-                dictionary.Add(-10256, "zui");
-                dictionary.Add(-10254, "zun");
+                dictionary.Add(-20319, "a");
+                dictionary.Add(-20317, "ai");
+                dictionary.Add(-20304, "an");
+                dictionary.Add(-20295, "ang");
+                dictionary.Add(-20292, "ao");
+                dictionary.Add(-20283, "ba");
+                dictionary.Add(-20265, "bai");
+                dictionary.Add(-20257, "ban");
+                dictionary.Add(-20242, "bang");
+                dictionary.Add(-20230, "bao");
+                dictionary.Add(-20051, "bei");
+                dictionary.Add(-20036, "ben");
+                dictionary.Add(-20032, "beng");
+                dictionary.Add(-20026, "bi");
+                dictionary.Add(-20002, "bian");
+                dictionary.Add(-19990, "biao");
+                dictionary.Add(-19986, "bie");
+                dictionary.Add(-19982, "bin");
+                dictionary.Add(-19976, "bing");
+                dictionary.Add(-19805, "bo");
+                dictionary.Add(-19784, "bu");
+                dictionary.Add(-19775, "ca");
+                dictionary.Add(-19774, "cai");
+                dictionary.Add(-19763, "can");
+                dictionary.Add(-19756, "cang");
+                dictionary.Add(-19751, "cao");
+                dictionary.Add(-19746, "ce");
+                dictionary.Add(-19741, "ceng");
+                dictionary.Add(-19739, "cha");
+                dictionary.Add(-19728, "chai");
+                dictionary.Add(-19725, "chan");
+                dictionary.Add(-19715, "chang");
+                dictionary.Add(-19540, "chao");
+                dictionary.Add(-19531, "che");
+                dictionary.Add(-19525, "chen");
+                dictionary.Add(-19515, "cheng");
+                dictionary.Add(-19500, "chi");
+                dictionary.Add(-19484, "chong");
+                dictionary.Add(-19479, "chou");
+                dictionary.Add(-19467, "chu");
+                dictionary.Add(-19289, "chuai");
+                dictionary.Add(-19288, "chuan");
+                dictionary.Add(-19281, "chuang");
+                dictionary.Add(-19275, "chui");
+                dictionary.Add(-19270, "chun");
+                dictionary.Add(-19263, "chuo");
+                dictionary.Add(-19261, "ci");
+                dictionary.Add(-19249, "cong");
+                dictionary.Add(-19243, "cou");
+                dictionary.Add(-19242, "cu");
+                dictionary.Add(-19238, "cuan");
+                dictionary.Add(-19235, "cui");
+                dictionary.Add(-19227, "cun");
+                dictionary.Add(-19224, "cuo");
+                dictionary.Add(-19218, "da");
+                dictionary.Add(-19212, "dai");
+                dictionary.Add(-19038, "dan");
+                dictionary.Add(-19023, "dang");
+                dictionary.Add(-19018, "dao");
+                dictionary.Add(-19006, "de");
+                dictionary.Add(-19003, "deng");
+                dictionary.Add(-18996, "di");
+                dictionary.Add(-18977, "dian");
+                dictionary.Add(-18961, "diao");
+                dictionary.Add(-18952, "die");
+                dictionary.Add(-18783, "ding");
+                dictionary.Add(-18774, "diu");
+                dictionary.Add(-18773, "dong");
+                dictionary.Add(-18763, "dou");
+                dictionary.Add(-18756, "du");
+                dictionary.Add(-18741, "duan");
+                dictionary.Add(-18735, "dui");
+                dictionary.Add(-18731, "dun");
+                dictionary.Add(-18722, "duo");
+                dictionary.Add(-18710, "e");
+                dictionary.Add(-18697, "en");
+                dictionary.Add(-18696, "er");
+                dictionary.Add(-18526, "fa");
+                dictionary.Add(-18518, "fan");
+                dictionary.Add(-18501, "fang");
+                dictionary.Add(-18490, "fei");
+                dictionary.Add(-18478, "fen");
+                dictionary.Add(-18463, "feng");
+                dictionary.Add(-18448, "fo");
+                dictionary.Add(-18447, "fou");
+                dictionary.Add(-18446, "fu");
+                dictionary.Add(-18239, "ga");
+                dictionary.Add(-18237, "gai");
+                dictionary.Add(-18231, "gan");
+                dictionary.Add(-18220, "gang");
+                dictionary.Add(-18211, "gao");
+                dictionary.Add(-18201, "ge");
+                dictionary.Add(-18184, "gei");
+                dictionary.Add(-18183, "gen");
+                dictionary.Add(-18181, "geng");
+                dictionary.Add(-18012, "gong");
+                dictionary.Add(-17997, "gou");
+                dictionary.Add(-17988, "gu");
+                dictionary.Add(-17970, "gua");
+                dictionary.Add(-17964, "guai");
+                dictionary.Add(-17961, "guan");
+                dictionary.Add(-17950, "guang");
+                dictionary.Add(-17947, "gui");
+                dictionary.Add(-17931, "gun");
+                dictionary.Add(-17928, "guo");
+                dictionary.Add(-17922, "ha");
+                dictionary.Add(-17759, "hai");
+                dictionary.Add(-17752, "han");
+                dictionary.Add(-17733, "hang");
+                dictionary.Add(-17730, "hao");
+                dictionary.Add(-17721, "he");
+                dictionary.Add(-17703, "hei");
+                dictionary.Add(-17701, "hen");
+                dictionary.Add(-17697, "heng");
+                dictionary.Add(-17692, "hong");
+                dictionary.Add(-17683, "hou");
+                dictionary.Add(-17676, "hu");
+                dictionary.Add(-17496, "hua");
+                dictionary.Add(-17487, "huai");
+                dictionary.Add(-17482, "huan");
+                dictionary.Add(-17468, "huang");
+                dictionary.Add(-17454, "hui");
+                dictionary.Add(-17433, "hun");
+                dictionary.Add(-17427, "huo");
+                dictionary.Add(-17417, "ji");
+                dictionary.Add(-17202, "jia");
+                dictionary.Add(-17185, "jian");
+                dictionary.Add(-16983, "jiang");
+                dictionary.Add(-16970, "jiao");
+                dictionary.Add(-16942, "jie");
+                dictionary.Add(-16915, "jin");
+                dictionary.Add(-16733, "jing");
+                dictionary.Add(-16708, "jiong");
+                dictionary.Add(-16706, "jiu");
+                dictionary.Add(-16689, "ju");
+                dictionary.Add(-16664, "juan");
+                dictionary.Add(-16657, "jue");
+                dictionary.Add(-16647, "jun");
+                dictionary.Add(-16474, "ka");
+                dictionary.Add(-16470, "kai");
+                dictionary.Add(-16465, "kan");
+                dictionary.Add(-16459, "kang");
+                dictionary.Add(-16452, "kao");
+                dictionary.Add(-16448, "ke");
+                dictionary.Add(-16433, "ken");
+                dictionary.Add(-16429, "keng");
+                dictionary.Add(-16427, "kong");
+                dictionary.Add(-16423, "kou");
+                dictionary.Add(-16419, "ku");
+                dictionary.Add(-16412, "kua");
+                dictionary.Add(-16407, "kuai");
+                dictionary.Add(-16403, "kuan");
+                dictionary.Add(-16401, "kuang");
+                dictionary.Add(-16393, "kui");
+                dictionary.Add(-16220, "kun");
+                dictionary.Add(-16216, "kuo");
+                dictionary.Add(-16212, "la");
+                dictionary.Add(-16205, "lai");
+                dictionary.Add(-16202, "lan");
+                dictionary.Add(-16187, "lang");
+                dictionary.Add(-16180, "lao");
+                dictionary.Add(-16171, "le");
+                dictionary.Add(-16169, "lei");
+                dictionary.Add(-16158, "leng");
+                dictionary.Add(-16155, "li");
+                dictionary.Add(-15959, "lia");
+                dictionary.Add(-15958, "lian");
+                dictionary.Add(-15944, "liang");
+                dictionary.Add(-15933, "liao");
+                dictionary.Add(-15920, "lie");
+                dictionary.Add(-15915, "lin");
+                dictionary.Add(-15903, "ling");
+                dictionary.Add(-15889, "liu");
+                dictionary.Add(-15878, "long");
+                dictionary.Add(-15707, "lou");
+                dictionary.Add(-15701, "lu");
+                dictionary.Add(-15681, "lv");
+                dictionary.Add(-15667, "luan");
+                dictionary.Add(-15661, "lue");
+                dictionary.Add(-15659, "lun");
+                dictionary.Add(-15652, "luo");
+                dictionary.Add(-15640, "ma");
+                dictionary.Add(-15631, "mai");
+                dictionary.Add(-15625, "man");
+                dictionary.Add(-15454, "mang");
+                dictionary.Add(-15448, "mao");
+                dictionary.Add(-15436, "me");
+                dictionary.Add(-15435, "mei");
+                dictionary.Add(-15419, "men");
+                dictionary.Add(-15416, "meng");
+                dictionary.Add(-15408, "mi");
+                dictionary.Add(-15394, "mian");
+                dictionary.Add(-15385, "miao");
+                dictionary.Add(-15377, "mie");
+                dictionary.Add(-15375, "min");
+                dictionary.Add(-15369, "ming");
+                dictionary.Add(-15363, "miu");
+                dictionary.Add(-15362, "mo");
+                dictionary.Add(-15183, "mou");
+                dictionary.Add(-15180, "mu");
+                dictionary.Add(-15165, "na");
+                dictionary.Add(-15158, "nai");
+                dictionary.Add(-15153, "nan");
+                dictionary.Add(-15150, "nang");
+                dictionary.Add(-15149, "nao");
+                dictionary.Add(-15144, "ne");
+                dictionary.Add(-15143, "nei");
+                dictionary.Add(-15141, "nen");
+                dictionary.Add(-15140, "neng");
+                dictionary.Add(-15139, "ni");
+                dictionary.Add(-15128, "nian");
+                dictionary.Add(-15121, "niang");
+                dictionary.Add(-15119, "niao");
+                dictionary.Add(-15117, "nie");
+                dictionary.Add(-15110, "nin");
+                dictionary.Add(-15109, "ning");
+                dictionary.Add(-14941, "niu");
+                dictionary.Add(-14937, "nong");
+                dictionary.Add(-14933, "nu");
+                dictionary.Add(-14930, "nv");
+                dictionary.Add(-14929, "nuan");
+                dictionary.Add(-14928, "nue");
+                dictionary.Add(-14926, "nuo");
+                dictionary.Add(-14922, "o");
+                dictionary.Add(-14921, "ou");
+                dictionary.Add(-14914, "pa");
+                dictionary.Add(-14908, "pai");
+                dictionary.Add(-14902, "pan");
+                dictionary.Add(-14894, "pang");
+                dictionary.Add(-14889, "pao");
+                dictionary.Add(-14882, "pei");
+                dictionary.Add(-14873, "pen");
+                dictionary.Add(-14871, "peng");
+                dictionary.Add(-14857, "pi");
+                dictionary.Add(-14678, "pian");
+                dictionary.Add(-14674, "piao");
+                dictionary.Add(-14670, "pie");
+                dictionary.Add(-14668, "pin");
+                dictionary.Add(-14663, "ping");
+                dictionary.Add(-14654, "po");
+                dictionary.Add(-14645, "pu");
+                dictionary.Add(-14630, "qi");
+                dictionary.Add(-14594, "qia");
+                dictionary.Add(-14429, "qian");
+                dictionary.Add(-14407, "qiang");
+                dictionary.Add(-14399, "qiao");
+                dictionary.Add(-14384, "qie");
+                dictionary.Add(-14379, "qin");
+                dictionary.Add(-14368, "qing");
+                dictionary.Add(-14355, "qiong");
+                dictionary.Add(-14353, "qiu");
+                dictionary.Add(-14345, "qu");
+                dictionary.Add(-14170, "quan");
+                dictionary.Add(-14159, "que");
+                dictionary.Add(-14151, "qun");
+                dictionary.Add(-14149, "ran");
+                dictionary.Add(-14145, "rang");
+                dictionary.Add(-14140, "rao");
+                dictionary.Add(-14137, "re");
+                dictionary.Add(-14135, "ren");
+                dictionary.Add(-14125, "reng");
+                dictionary.Add(-14123, "ri");
+                dictionary.Add(-14122, "rong");
+                dictionary.Add(-14112, "rou");
+                dictionary.Add(-14109, "ru");
+                dictionary.Add(-14099, "ruan");
+                dictionary.Add(-14097, "rui");
+                dictionary.Add(-14094, "run");
+                dictionary.Add(-14092, "ruo");
+                dictionary.Add(-14090, "sa");
+                dictionary.Add(-14087, "sai");
+                dictionary.Add(-14083, "san");
+                dictionary.Add(-13917, "sang");
+                dictionary.Add(-13914, "sao");
+                dictionary.Add(-13910, "se");
+                dictionary.Add(-13907, "sen");
+                dictionary.Add(-13906, "seng");
+                dictionary.Add(-13905, "sha");
+                dictionary.Add(-13896, "shai");
+                dictionary.Add(-13894, "shan");
+                dictionary.Add(-13878, "shang");
+                dictionary.Add(-13870, "shao");
+                dictionary.Add(-13859, "she");
+                dictionary.Add(-13847, "shen");
+                dictionary.Add(-13831, "sheng");
+                dictionary.Add(-13658, "shi");
+                dictionary.Add(-13611, "shou");
+                dictionary.Add(-13601, "shu");
+                dictionary.Add(-13406, "shua");
+                dictionary.Add(-13404, "shuai");
+                dictionary.Add(-13400, "shuan");
+                dictionary.Add(-13398, "shuang");
+                dictionary.Add(-13395, "shui");
+                dictionary.Add(-13391, "shun");
+                dictionary.Add(-13387, "shuo");
+                dictionary.Add(-13383, "si");
+                dictionary.Add(-13367, "song");
+                dictionary.Add(-13359, "sou");
+                dictionary.Add(-13356, "su");
+                dictionary.Add(-13343, "suan");
+                dictionary.Add(-13340, "sui");
+                dictionary.Add(-13329, "sun");
+                dictionary.Add(-13326, "suo");
+                dictionary.Add(-13318, "ta");
+                dictionary.Add(-13147, "tai");
+                dictionary.Add(-13138, "tan");
+                dictionary.Add(-13120, "tang");
+                dictionary.Add(-13107, "tao");
+                dictionary.Add(-13096, "te");
+                dictionary.Add(-13095, "teng");
+                dictionary.Add(-13091, "ti");
+                dictionary.Add(-13076, "tian");
+                dictionary.Add(-13068, "tiao");
+                dictionary.Add(-13063, "tie");
+                dictionary.Add(-13060, "ting");
+                dictionary.Add(-12888, "tong");
+                dictionary.Add(-12875, "tou");
+                dictionary.Add(-12871, "tu");
+                dictionary.Add(-12860, "tuan");
+                dictionary.Add(-12858, "tui");
+                dictionary.Add(-12852, "tun");
+                dictionary.Add(-12849, "tuo");
+                dictionary.Add(-12838, "wa");
+                dictionary.Add(-12831, "wai");
+                dictionary.Add(-12829, "wan");
+                dictionary.Add(-12812, "wang");
+                dictionary.Add(-12802, "wei");
+                dictionary.Add(-12607, "wen");
+                dictionary.Add(-12597, "weng");
+                dictionary.Add(-12594, "wo");
+                dictionary.Add(-12585, "wu");
+                dictionary.Add(-12556, "xi");
+                dictionary.Add(-12359, "xia");
+                dictionary.Add(-12346, "xian");
+                dictionary.Add(-12320, "xiang");
+                dictionary.Add(-12300, "xiao");
+                dictionary.Add(-12120, "xie");
+                dictionary.Add(-12099, "xin");
+                dictionary.Add(-12089, "xing");
+                dictionary.Add(-12074, "xiong");
+                dictionary.Add(-12067, "xiu");
+                dictionary.Add(-12058, "xu");
+                dictionary.Add(-12039, "xuan");
+                dictionary.Add(-11867, "xue");
+                dictionary.Add(-11861, "xun");
+                dictionary.Add(-11847, "ya");
+                dictionary.Add(-11831, "yan");
+                dictionary.Add(-11798, "yang");
+                dictionary.Add(-11781, "yao");
+                dictionary.Add(-11604, "ye");
+                dictionary.Add(-11589, "yi");
+                dictionary.Add(-11536, "yin");
+                dictionary.Add(-11358, "ying");
+                dictionary.Add(-11340, "yo");
+                dictionary.Add(-11339, "yong");
+                dictionary.Add(-11324, "you");
+                dictionary.Add(-11303, "yu");
+                dictionary.Add(-11097, "yuan");
+                dictionary.Add(-11077, "yue");
+                dictionary.Add(-11067, "yun");
+                dictionary.Add(-11055, "za");
+                dictionary.Add(-11052, "zai");
+                dictionary.Add(-11045, "zan");
+                dictionary.Add(-11041, "zang");
+                dictionary.Add(-11038, "zao");
+                dictionary.Add(-11024, "ze");
+                dictionary.Add(-11020, "zei");
+                dictionary.Add(-11019, "zen");
+                dictionary.Add(-11018, "zeng");
+                dictionary.Add(-11014, "zha");
+                dictionary.Add(-10838, "zhai");
+                dictionary.Add(-10832, "zhan");
+                dictionary.Add(-10815, "zhang");
+                dictionary.Add(-10800, "zhao");
+                dictionary.Add(-10790, "zhe");
+                dictionary.Add(-10780, "zhen");
+                dictionary.Add(-10764, "zheng");
+                dictionary.Add(-10587, "zhi");
+                dictionary.Add(-10544, "zhong");
+                dictionary.Add(-10533, "zhou");
+                dictionary.Add(-10519, "zhu");
+                dictionary.Add(-10331, "zhua");
+                dictionary.Add(-10329, "zhuai");
+                dictionary.Add(-10328, "zhuan");
+                dictionary.Add(-10322, "zhuang");
+                dictionary.Add(-10315, "zhui");
+                dictionary.Add(-10309, "zhun");
+                dictionary.Add(-10307, "zhuo");
+                dictionary.Add(-10296, "zi");
+                dictionary.Add(-10281, "zong");
+                dictionary.Add(-10274, "zou");
+                dictionary.Add(-10270, "zu");
+                dictionary.Add(-10262, "zuan");
+                dictionary.Add(-10260, "zui");
+                dictionary.Add(-10256, "zun");
+                dictionary.Add(-10254, "zuo");
                 dictionary.Add(-10247, "zuo");
 
-                // Encoding.Default is the machine's ANSI code page, so the bytes, and with them
-                // the lookup result, depend on the system locale.
-                byte[] bytes = System.Text.Encoding.Default.GetBytes(str_Spell);
+                // The keys are GB2312 codes, so the text is encoded as GB2312 whatever the
+                // machine's ANSI code page.
+                byte[] bytes = System.Text.Encoding.GetEncoding("gb2312").GetBytes(str_Spell);
                 int i;
                 System.Text.StringBuilder chineseName = new System.Text.StringBuilder();
                 for (i = 0; i < bytes.Length; i++)

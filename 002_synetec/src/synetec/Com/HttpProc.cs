@@ -121,11 +121,11 @@ namespace synetec.Com
                             match = true;
                         }
                     }
-                if (!match)
-                {
-                    // The added cookie uses path "/" and the given domain.
-                    cc.Add(new Cookie(name, value, "/", domain));
-                }
+            }
+            if (!match)
+            {
+                // The added cookie uses path "/" and the given domain.
+                cc.Add(new Cookie(name, value, "/", domain));
             }
         }
         public string GetCookieContainerStr(CookieContainer cc)
@@ -301,7 +301,7 @@ namespace synetec.Com
                 }
                 httpWebResponse = (System.Net.HttpWebResponse)httpWebRequest.GetResponse();
                 responseStream = Gzip(httpWebResponse);
-                String encode = httpWebResponse.CharacterSet;
+                String encode = httpWebResponse.CharacterSet ?? "";
                 // Any charset other than utf-8 or utf8 is read as GBK.
                 if (encode.ToLower() == "utf-8" || encode.ToLower() == "utf8")
                 {
@@ -400,7 +400,7 @@ namespace synetec.Com
                 if (httpWebResponse.Headers[HttpResponseHeader.Location] != null)
                     return httpWebResponse.Headers[HttpResponseHeader.Location];
                 responseStream = Gzip(httpWebResponse);
-                String encode = httpWebResponse.CharacterSet;
+                String encode = httpWebResponse.CharacterSet ?? "";
                 if (encode.ToLower() == "utf-8" || encode.ToLower() == "utf8")
                 {
                     Encode = System.Text.Encoding.UTF8;
@@ -503,9 +503,8 @@ namespace synetec.Com
                 if (httpWebResponse.Headers[HttpResponseHeader.Location] != null)
                     return httpWebResponse.Headers[HttpResponseHeader.Location];
                 responseStream = Gzip(httpWebResponse);
-                String encode = httpWebResponse.CharacterSet;
-                // Only "utf-8" is recognised here, so a response declaring "utf8" is read as GBK.
-                if (encode.ToLower() == "utf-8")
+                String encode = httpWebResponse.CharacterSet ?? "";
+                if (encode.ToLower() == "utf-8" || encode.ToLower() == "utf8")
                 {
                     Encode = System.Text.Encoding.UTF8;
                 }
@@ -590,7 +589,7 @@ namespace synetec.Com
                 }
                 httpWebResponse = (System.Net.HttpWebResponse)httpWebRequest.GetResponse();
                 responseStream = Gzip(httpWebResponse);
-                String encode = httpWebResponse.CharacterSet;
+                String encode = httpWebResponse.CharacterSet ?? "";
                 if (encode.ToLower() == "utf-8" || encode.Trim().ToLower() == "utf8")
                 {
                     Encode = System.Text.Encoding.UTF8;
@@ -679,7 +678,7 @@ namespace synetec.Com
                 }
                 httpWebResponse = (System.Net.HttpWebResponse)httpWebRequest.GetResponse();
                 responseStream = Gzip(httpWebResponse);
-                String encode = httpWebResponse.CharacterSet;
+                String encode = httpWebResponse.CharacterSet ?? "";
                 if (encode.ToLower() == "utf-8" || encode.Trim().ToLower() == "utf8")
                 {
                     Encode = System.Text.Encoding.UTF8;
@@ -767,7 +766,7 @@ namespace synetec.Com
                 }
                 httpWebResponse = (System.Net.HttpWebResponse)httpWebRequest.GetResponse();
                 responseStream = Gzip(httpWebResponse);
-                String encode = httpWebResponse.CharacterSet;
+                String encode = httpWebResponse.CharacterSet ?? "";
                 if (encode.ToLower() == "utf-8" || encode.Trim().ToLower() == "utf8")
                 {
                     Encode = System.Text.Encoding.UTF8;
@@ -857,9 +856,11 @@ namespace synetec.Com
                 httpWebResponse = (System.Net.HttpWebResponse)httpWebRequest.GetResponse();
                 responseStream = Gzip(httpWebResponse);
 
-                // For a compressed reply the image is read from an in-memory copy. Otherwise it is
-                // read from the response stream itself.
-                return System.Drawing.Image.FromStream(responseStream);
+                // The image keeps reading its stream, so it is given an in-memory copy that stays
+                // open after the response stream is closed below.
+                MemoryStream imageStream = new MemoryStream();
+                responseStream.CopyTo(imageStream);
+                return System.Drawing.Image.FromStream(imageStream);
             }
             catch (Exception e)
             {
