@@ -7,7 +7,7 @@ namespace MessageDialogs
         {
             // Caption uses the same string-table entry as ConfirmYesNo, keeping both captions
             // identical.
-            System.Windows.Forms.MessageBox.Show(text, Resources2.StringTable.nNn6qiYrgN(14114), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Asterisk);
+            System.Windows.Forms.MessageBox.Show(text, Resources2.StringTable.GetString(14114), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Asterisk);
         }
 
         /// <summary>
@@ -15,7 +15,7 @@ namespace MessageDialogs
         /// </summary>
         public static System.Windows.Forms.DialogResult ConfirmYesNo(string text)
         {
-            return System.Windows.Forms.MessageBox.Show(text, Resources2.StringTable.nNn6qiYrgN(14114), System.Windows.Forms.MessageBoxButtons.YesNo, System.Windows.Forms.MessageBoxIcon.Asterisk);
+            return System.Windows.Forms.MessageBox.Show(text, Resources2.StringTable.GetString(14114), System.Windows.Forms.MessageBoxButtons.YesNo, System.Windows.Forms.MessageBoxIcon.Asterisk);
         }
     }
 }

@@ -15,10 +15,5 @@ namespace Resources2
         {
             return "#" + id;
         }
-
-        public static string nNn6qiYrgN(int id)
-        {
-            return "#" + id;
-        }
     }
 }

@@ -6,7 +6,6 @@ using System.Data;
 using synetec.Com;
 using System.Data.SqlClient;
 using System.Drawing;
-using Lookups = Resources2;
 
 
 namespace synetec
@@ -75,10 +74,10 @@ namespace synetec
             foreach (DataRow dr in this.provinceTable.Rows)
             {
                 TreeNode pNode = new TreeNode();
-                pNode.Text = dr[Lookups.StringTable.nNn6qiYrgN(6260)].ToString();
+                pNode.Text = dr[Resources2.StringTable.GetString(6260)].ToString();
                 // Only province nodes get a Tag. LoadCity reads it back as the parent code for the
                 // city filter.
-                pNode.Tag = dr[Lookups.StringTable.nNn6qiYrgN(6280)];
+                pNode.Tag = dr[Resources2.StringTable.GetString(6280)];
 
                 // Invoke is synchronous, so this loop waits for every province to be added before
                 // moving on.
@@ -99,23 +98,23 @@ namespace synetec
             TreeNode pNode = (TreeNode)objProvince;
             string pCode = pNode.Tag.ToString();
             DataRow[] drs = this.cityTable.Select(
-                Lookups.StringTable.nNn6qiYrgN(6304) + pCode + Lookups.StringTable.nNn6qiYrgN(6324)
+                Resources2.StringTable.GetString(6304) + pCode + Resources2.StringTable.GetString(6324)
                 );
             foreach (DataRow dr in drs)
             {
                 TreeNode cNode = new TreeNode();
-                string cCode = dr[Lookups.StringTable.nNn6qiYrgN(6330)].ToString();
-                cNode.Text = dr[Lookups.StringTable.nNn6qiYrgN(6346)].ToString();
+                string cCode = dr[Resources2.StringTable.GetString(6330)].ToString();
+                cNode.Text = dr[Resources2.StringTable.GetString(6346)].ToString();
                 // The city is attached before its areas are queried, so each area is added under a
                 // node that is already in the tree.
                 this.AddNode(pNode, cNode);
                 DataRow[] drs1 = this.areaTable.Select(
-                    Lookups.StringTable.nNn6qiYrgN(6304) + cCode + Lookups.StringTable.nNn6qiYrgN(6324)
+                    Resources2.StringTable.GetString(6304) + cCode + Resources2.StringTable.GetString(6324)
                     );
                 foreach (DataRow dr1 in drs1)
                 {
                     TreeNode cNode1 = new TreeNode();
-                    cNode1.Text = dr1[Lookups.StringTable.nNn6qiYrgN(6358)].ToString();
+                    cNode1.Text = dr1[Resources2.StringTable.GetString(6358)].ToString();
                     this.AddNode(cNode, cNode1);
                 }
             }
@@ -194,7 +193,7 @@ namespace synetec
                     }
                 }
             }
-            this.statusLabel.Text = Lookups.StringTable.nNn6qiYrgN(6370) + nCNt.ToString() + Lookups.StringTable.nNn6qiYrgN(6388);
+            this.statusLabel.Text = Resources2.StringTable.GetString(6370) + nCNt.ToString() + Resources2.StringTable.GetString(6388);
         }
 
         //
@@ -204,19 +203,19 @@ namespace synetec
         {
             synetec.Com.DataAccess dataAccess = new synetec.Com.DataAccess();
             this.provinceTable = dataAccess.GetTable(
-                Lookups.StringTable.nNn6qiYrgN(6396)
+                Resources2.StringTable.GetString(6396)
                 );
             this.cityTable = dataAccess.GetTable(
-                Lookups.StringTable.nNn6qiYrgN(6444)
+                Resources2.StringTable.GetString(6444)
                 );
             this.areaTable = dataAccess.GetTable(
-                Lookups.StringTable.nNn6qiYrgN(6484)
+                Resources2.StringTable.GetString(6484)
                 );
             // The three tables must be assigned before this thread starts, because LoadTree1 and
             // LoadCity read them without checks.
             new Thread(new ThreadStart(this.LoadTree1)).Start();
             this.statusLabel.Text =
-                Lookups.StringTable.nNn6qiYrgN(6524);
+                Resources2.StringTable.GetString(6524);
         }
 
         public void OnOutPutText(string str)
@@ -451,7 +450,7 @@ namespace synetec
                 {
                     foreach (TreeNode tna in tnc.Nodes)
                     {
-                        if (tna.Text.EndsWith(Lookups.StringTable.nNn6qiYrgN(6548)))
+                        if (tna.Text.EndsWith(Resources2.StringTable.GetString(6548)))
                         {
                             tna.Checked = false;
                         }
@@ -544,22 +543,22 @@ namespace synetec
             this.regionGroupBox.Dock = DockStyle.Fill;
             this.regionGroupBox.Location = new Point(2, 2);
             this.regionGroupBox.Margin = new Padding(2);
-            this.regionGroupBox.Name = Lookups.StringTable.nNn6qiYrgN(6554);
+            this.regionGroupBox.Name = Resources2.StringTable.GetString(6554);
             this.regionGroupBox.Padding = new Padding(2);
             this.regionGroupBox.Size = new Size(285, 374);
             this.regionGroupBox.TabIndex = 1;
             this.regionGroupBox.TabStop = false;
-            this.regionGroupBox.Text = Lookups.StringTable.nNn6qiYrgN(6576);
+            this.regionGroupBox.Text = Resources2.StringTable.GetString(6576);
             //
             // RegionTree
             //
             this.RegionTree.CheckBoxes = true;
             this.RegionTree.ContextMenuStrip = this.treeContextMenu;
             this.RegionTree.Dock = DockStyle.Fill;
-            this.RegionTree.Font = new Font(Lookups.StringTable.nNn6qiYrgN(4914), 12f, FontStyle.Regular, GraphicsUnit.Pixel);
+            this.RegionTree.Font = new Font(Resources2.StringTable.GetString(4914), 12f, FontStyle.Regular, GraphicsUnit.Pixel);
             this.RegionTree.Location = new Point(2, 16);
             this.RegionTree.Margin = new Padding(2);
-            this.RegionTree.Name = Lookups.StringTable.nNn6qiYrgN(6588);
+            this.RegionTree.Name = Resources2.StringTable.GetString(6588);
             this.RegionTree.Size = new Size(281, 356);
             this.RegionTree.TabIndex = 0;
             this.RegionTree.NodeMouseClick += new TreeNodeMouseClickEventHandler(this.RegionTree_NodeMouseClick);
@@ -580,85 +579,85 @@ namespace synetec
                 this.checkDescendantsMenuItem,
                 this.uncheckDescendantsMenuItem,
                 this.uncheckCustomMenuItem });
-            this.treeContextMenu.Name = Lookups.StringTable.nNn6qiYrgN(6598);
+            this.treeContextMenu.Name = Resources2.StringTable.GetString(6598);
             this.treeContextMenu.Size = new Size(197, 246);
-            this.treeContextMenu.Text = Lookups.StringTable.nNn6qiYrgN(6610);
+            this.treeContextMenu.Text = Resources2.StringTable.GetString(6610);
             //
             // checkAllMenuItem
             //
-            this.checkAllMenuItem.Name = Lookups.StringTable.nNn6qiYrgN(6634);
+            this.checkAllMenuItem.Name = Resources2.StringTable.GetString(6634);
             this.checkAllMenuItem.Size = new Size(196, 22);
-            this.checkAllMenuItem.Text = Lookups.StringTable.nNn6qiYrgN(6680);
+            this.checkAllMenuItem.Text = Resources2.StringTable.GetString(6680);
             this.checkAllMenuItem.Click += new EventHandler(this.checkAllMenuItem_Click);
             //
             // invertMenuItem
             //
-            this.invertMenuItem.Name = Lookups.StringTable.nNn6qiYrgN(6692);
+            this.invertMenuItem.Name = Resources2.StringTable.GetString(6692);
             this.invertMenuItem.Size = new Size(196, 22);
-            this.invertMenuItem.Text = Lookups.StringTable.nNn6qiYrgN(6738);
+            this.invertMenuItem.Text = Resources2.StringTable.GetString(6738);
             this.invertMenuItem.Click += new EventHandler(this.invertMenuItem_Click);
             //
             // uncheckAllMenuItem
             //
-            this.uncheckAllMenuItem.Name = Lookups.StringTable.nNn6qiYrgN(6750);
+            this.uncheckAllMenuItem.Name = Resources2.StringTable.GetString(6750);
             this.uncheckAllMenuItem.Size = new Size(196, 22);
-            this.uncheckAllMenuItem.Text = Lookups.StringTable.nNn6qiYrgN(6796);
+            this.uncheckAllMenuItem.Text = Resources2.StringTable.GetString(6796);
             this.uncheckAllMenuItem.Click += new EventHandler(this.uncheckAllMenuItem_Click);
             //
             // checkProvincesMenuItem
             //
-            this.checkProvincesMenuItem.Name = Lookups.StringTable.nNn6qiYrgN(6808);
+            this.checkProvincesMenuItem.Name = Resources2.StringTable.GetString(6808);
             this.checkProvincesMenuItem.Size = new Size(196, 22);
-            this.checkProvincesMenuItem.Text = Lookups.StringTable.nNn6qiYrgN(6856);
+            this.checkProvincesMenuItem.Text = Resources2.StringTable.GetString(6856);
             this.checkProvincesMenuItem.Click += new EventHandler(this.checkProvincesMenuItem_Click);
             //
             // checkCitiesMenuItem
             //
-            this.checkCitiesMenuItem.Name = Lookups.StringTable.nNn6qiYrgN(6870);
+            this.checkCitiesMenuItem.Name = Resources2.StringTable.GetString(6870);
             this.checkCitiesMenuItem.Size = new Size(196, 22);
-            this.checkCitiesMenuItem.Text = Lookups.StringTable.nNn6qiYrgN(6918);
+            this.checkCitiesMenuItem.Text = Resources2.StringTable.GetString(6918);
             this.checkCitiesMenuItem.Click += new EventHandler(this.checkCitiesMenuItem_Click);
             //
             // checkAreasMenuItem
             //
-            this.checkAreasMenuItem.Name = Lookups.StringTable.nNn6qiYrgN(6932);
+            this.checkAreasMenuItem.Name = Resources2.StringTable.GetString(6932);
             this.checkAreasMenuItem.Size = new Size(196, 22);
-            this.checkAreasMenuItem.Text = Lookups.StringTable.nNn6qiYrgN(6980);
+            this.checkAreasMenuItem.Text = Resources2.StringTable.GetString(6980);
             this.checkAreasMenuItem.Click += new EventHandler(this.checkAreasMenuItem_Click);
             //
             // checkChildrenMenuItem
             //
-            this.checkChildrenMenuItem.Name = Lookups.StringTable.nNn6qiYrgN(6994);
+            this.checkChildrenMenuItem.Name = Resources2.StringTable.GetString(6994);
             this.checkChildrenMenuItem.Size = new Size(196, 22);
-            this.checkChildrenMenuItem.Text = Lookups.StringTable.nNn6qiYrgN(7044);
+            this.checkChildrenMenuItem.Text = Resources2.StringTable.GetString(7044);
             this.checkChildrenMenuItem.Click += new EventHandler(this.checkChildrenMenuItem_Click);
             //
             // uncheckChildrenMenuItem
             //
-            this.uncheckChildrenMenuItem.Name = Lookups.StringTable.nNn6qiYrgN(7060);
+            this.uncheckChildrenMenuItem.Name = Resources2.StringTable.GetString(7060);
             this.uncheckChildrenMenuItem.Size = new Size(196, 22);
-            this.uncheckChildrenMenuItem.Text = Lookups.StringTable.nNn6qiYrgN(7114);
+            this.uncheckChildrenMenuItem.Text = Resources2.StringTable.GetString(7114);
             this.uncheckChildrenMenuItem.Click += new EventHandler(this.uncheckChildrenMenuItem_Click);
             //
             // checkDescendantsMenuItem
             //
-            this.checkDescendantsMenuItem.Name = Lookups.StringTable.nNn6qiYrgN(7134);
+            this.checkDescendantsMenuItem.Name = Resources2.StringTable.GetString(7134);
             this.checkDescendantsMenuItem.Size = new Size(196, 22);
-            this.checkDescendantsMenuItem.Text = Lookups.StringTable.nNn6qiYrgN(7186);
+            this.checkDescendantsMenuItem.Text = Resources2.StringTable.GetString(7186);
             this.checkDescendantsMenuItem.Click += new EventHandler(this.checkDescendantsMenuItem_Click);
             //
             // uncheckDescendantsMenuItem
             //
-            this.uncheckDescendantsMenuItem.Name = Lookups.StringTable.nNn6qiYrgN(7202);
+            this.uncheckDescendantsMenuItem.Name = Resources2.StringTable.GetString(7202);
             this.uncheckDescendantsMenuItem.Size = new Size(196, 22);
-            this.uncheckDescendantsMenuItem.Text = Lookups.StringTable.nNn6qiYrgN(7258);
+            this.uncheckDescendantsMenuItem.Text = Resources2.StringTable.GetString(7258);
             this.uncheckDescendantsMenuItem.Click += new EventHandler(this.uncheckDescendantsMenuItem_Click);
             //
             // uncheckCustomMenuItem
             //
-            this.uncheckCustomMenuItem.Name = Lookups.StringTable.nNn6qiYrgN(7278);
+            this.uncheckCustomMenuItem.Name = Resources2.StringTable.GetString(7278);
             this.uncheckCustomMenuItem.Size = new Size(196, 22);
-            this.uncheckCustomMenuItem.Text = Lookups.StringTable.nNn6qiYrgN(6610);
+            this.uncheckCustomMenuItem.Text = Resources2.StringTable.GetString(6610);
             this.uncheckCustomMenuItem.Click += new EventHandler(this.uncheckCustomMenuItem_Click);
             //
             // bottomPanel
@@ -669,7 +668,7 @@ namespace synetec
             this.bottomPanel.Dock = DockStyle.Bottom;
             this.bottomPanel.Location = new Point(2, 376);
             this.bottomPanel.Margin = new Padding(2);
-            this.bottomPanel.Name = Lookups.StringTable.nNn6qiYrgN(6106);
+            this.bottomPanel.Name = Resources2.StringTable.GetString(6106);
             this.bottomPanel.Size = new Size(285, 55);
             this.bottomPanel.TabIndex = 4;
             this.bottomPanel.Paint += new PaintEventHandler(this.bottomPanel_Paint);
@@ -679,10 +678,10 @@ namespace synetec
             this.SecondOptionBox.AutoSize = true;
             this.SecondOptionBox.Location = new Point(154, 8);
             this.SecondOptionBox.Margin = new Padding(2);
-            this.SecondOptionBox.Name = Lookups.StringTable.nNn6qiYrgN(7332);
+            this.SecondOptionBox.Name = Resources2.StringTable.GetString(7332);
             this.SecondOptionBox.Size = new Size(96, 16);
             this.SecondOptionBox.TabIndex = 8;
-            this.SecondOptionBox.Text = Lookups.StringTable.nNn6qiYrgN(7342);
+            this.SecondOptionBox.Text = Resources2.StringTable.GetString(7342);
             this.SecondOptionBox.UseVisualStyleBackColor = true;
             //
             // FirstOptionBox
@@ -690,46 +689,46 @@ namespace synetec
             this.FirstOptionBox.AutoSize = true;
             this.FirstOptionBox.Location = new Point(35, 8);
             this.FirstOptionBox.Margin = new Padding(2);
-            this.FirstOptionBox.Name = Lookups.StringTable.nNn6qiYrgN(7358);
+            this.FirstOptionBox.Name = Resources2.StringTable.GetString(7358);
             this.FirstOptionBox.Size = new Size(96, 16);
             this.FirstOptionBox.TabIndex = 6;
-            this.FirstOptionBox.Text = Lookups.StringTable.nNn6qiYrgN(7368);
+            this.FirstOptionBox.Text = Resources2.StringTable.GetString(7368);
             this.FirstOptionBox.UseVisualStyleBackColor = true;
             //
             // okButton
             //
-            this.okButton.Font = new Font(Lookups.StringTable.nNn6qiYrgN(4914), 12f, FontStyle.Regular, GraphicsUnit.Pixel);
+            this.okButton.Font = new Font(Resources2.StringTable.GetString(4914), 12f, FontStyle.Regular, GraphicsUnit.Pixel);
             this.okButton.Location = new Point(38, 27);
             this.okButton.Margin = new Padding(2);
-            this.okButton.Name = Lookups.StringTable.nNn6qiYrgN(6166);
+            this.okButton.Name = Resources2.StringTable.GetString(6166);
             this.okButton.Size = new Size(208, 23);
             this.okButton.TabIndex = 0;
-            this.okButton.Text = Lookups.StringTable.nNn6qiYrgN(7384);
+            this.okButton.Text = Resources2.StringTable.GetString(7384);
             this.okButton.UseVisualStyleBackColor = true;
             this.okButton.Click += new EventHandler(this.okButton_Click);
             //
             // statusStrip
             //
-            this.statusStrip.Font = new Font(Lookups.StringTable.nNn6qiYrgN(4914), 12f, FontStyle.Regular, GraphicsUnit.Pixel);
+            this.statusStrip.Font = new Font(Resources2.StringTable.GetString(4914), 12f, FontStyle.Regular, GraphicsUnit.Pixel);
             this.statusStrip.ImageScalingSize = new Size(20, 20);
             this.statusStrip.Items.AddRange(new ToolStripItem[] {
                 this.statusLabel,
                 this.extraStatusLabel });
             this.statusStrip.Location = new Point(2, 431);
-            this.statusStrip.Name = Lookups.StringTable.nNn6qiYrgN(7406);
+            this.statusStrip.Name = Resources2.StringTable.GetString(7406);
             this.statusStrip.Padding = new Padding(1, 0, 10, 0);
             this.statusStrip.Size = new Size(285, 22);
             this.statusStrip.TabIndex = 5;
-            this.statusStrip.Text = Lookups.StringTable.nNn6qiYrgN(7406);
+            this.statusStrip.Text = Resources2.StringTable.GetString(7406);
             //
             // statusLabel
             //
-            this.statusLabel.Name = Lookups.StringTable.nNn6qiYrgN(7434);
+            this.statusLabel.Name = Resources2.StringTable.GetString(7434);
             this.statusLabel.Size = new Size(0, 17);
             //
             // extraStatusLabel
             //
-            this.extraStatusLabel.Name = Lookups.StringTable.nNn6qiYrgN(7480);
+            this.extraStatusLabel.Name = Resources2.StringTable.GetString(7480);
             this.extraStatusLabel.Size = new Size(0, 17);
             //
             // FormDiMing
@@ -740,13 +739,13 @@ namespace synetec
             this.Controls.Add(this.regionGroupBox);
             this.Controls.Add(this.bottomPanel);
             this.Controls.Add(this.statusStrip);
-            this.Font = new Font(Lookups.StringTable.nNn6qiYrgN(4914), 12f, FontStyle.Regular, GraphicsUnit.Pixel);
-            this.Icon = (Icon)resources.GetObject(Lookups.StringTable.nNn6qiYrgN(4922));
+            this.Font = new Font(Resources2.StringTable.GetString(4914), 12f, FontStyle.Regular, GraphicsUnit.Pixel);
+            this.Icon = (Icon)resources.GetObject(Resources2.StringTable.GetString(4922));
             this.Margin = new Padding(2);
-            this.Name = Lookups.StringTable.nNn6qiYrgN(7526);
+            this.Name = Resources2.StringTable.GetString(7526);
             this.Padding = new Padding(2);
             this.StartPosition = FormStartPosition.CenterScreen;
-            this.Text = Lookups.StringTable.nNn6qiYrgN(7550);
+            this.Text = Resources2.StringTable.GetString(7550);
             this.Load += new EventHandler(this.FormDiMing_Load);
             this.regionGroupBox.ResumeLayout(false);
             this.treeContextMenu.ResumeLayout(false);
