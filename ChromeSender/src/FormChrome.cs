@@ -12,7 +12,6 @@ namespace ChromeSender
     public class FormChrome : Form
     {
         private ChromiumWebBrowser browser;
-        private int scrollHeight = 0;
         bool isClear = false;
         private Timer timer1;
         private StatusStrip statusStrip1;
@@ -22,11 +21,10 @@ namespace ChromeSender
         {
             InitializeComponent();
             CheckForIllegalCrossThreadCalls = false;
-            var rand = new Random(Environment.TickCount);
-            CefSettings set = new CefSettings();
-            set.Locale = "zh-CN";
+            CefSettings settings = new CefSettings();
+            settings.Locale = "zh-CN";
             // Must come before any ChromiumWebBrowser is created, which LoadUrl does during Load.
-            Cef.Initialize(set);           
+            Cef.Initialize(settings);           
             Cef.EnableHighDPISupport();//打开高分辨清晰度支持
             Width = 850;
             Height = Screen.PrimaryScreen.WorkingArea.Height;
@@ -58,7 +56,7 @@ namespace ChromeSender
             BeginInvoke(new MethodInvoker(() => timer1.Enabled = true));
         }
 
-        private void Form1_Load(object sender, EventArgs e)
+        private void FormChrome_Load(object sender, EventArgs e)
         {
             tssl.Text = string.Format("当前贴吧名称：{0}，当前账号：{1}", Config.TieBaName, Config.UserName);
             DelCache();
@@ -68,10 +66,10 @@ namespace ChromeSender
         public void DelCache()//清除重名的缓存数据
         {
             // Must build the same folder as the cache path in LoadUrl.
-            string forlderPath = Application.StartupPath + @"\UserCache\" + Config.DataPath;
+            string folderPath = Application.StartupPath + @"\UserCache\" + Config.DataPath;
             try
             {
-                string[] files = System.IO.Directory.GetFiles(forlderPath);
+                string[] files = System.IO.Directory.GetFiles(folderPath);
                 foreach (string file in files)
                 {
                     // Deletes only files whose name begins with f_ and digits; any error, such as
@@ -102,7 +100,7 @@ namespace ChromeSender
                 {
                     // Returns 1 only after a click; with no button the result is undefined, Result
                     // is null, and the next tick tries again.
-                    var task1 = browser.EvaluateScriptAsync(@"
+                    var task = browser.EvaluateScriptAsync(@"
                             function findPos(){
                                 var play = document.querySelector('span.poster_draft_delete');
                                 if(play){
@@ -112,9 +110,9 @@ namespace ChromeSender
                             }
                             findPos();");
                     // Blocks the UI thread until the script finishes.
-                    task1.Wait();
-                    var response1 = task1.Result;
-                    if (response1.Success && response1.Result != null)
+                    task.Wait();
+                    var response = task.Result;
+                    if (response.Success && response.Result != null)
                         isClear = true;
                 }
             }
@@ -178,7 +176,7 @@ namespace ChromeSender
             StartPosition = FormStartPosition.Manual;
             Text = "亿路通浏览器";
             FormClosing += new FormClosingEventHandler(FormChrome_FormClosing);
-            Load += new EventHandler(Form1_Load);
+            Load += new EventHandler(FormChrome_Load);
             statusStrip1.ResumeLayout(false);
             statusStrip1.PerformLayout();
             ResumeLayout(false);

@@ -16,7 +16,7 @@ namespace ChromeSender
             {
                 // Needs board name, account name and cache folder in that order; fewer than three
                 // exits with code 1.
-                if (args.Length == 0 || args.Length < 3)
+                if (args.Length < 3)
                 {
                     Environment.Exit(1);
                     return;
