@@ -42,12 +42,12 @@ namespace Tests
             Assert.Equal("OnExportClick", entries["exportMenuItem"]);
             Assert.Equal("OnExitClick", entries["exitMenuItem"]);
             Assert.Equal("OnBatchImportClick", entries["batchMenuItem"]);
-            Assert.Equal("OnRunAllClick", entries["shuffleMenuItem"]);
+            Assert.Equal("OnShuffleClick", entries["shuffleMenuItem"]);
             Assert.Equal("OnRandomClick", entries["randomMenuItem"]);
             Assert.Equal("OnAddClick", entries["addMenuItem"]);
             Assert.Equal("OnEditClick", entries["editMenuItem"]);
             Assert.Equal("OnDeleteClick", entries["deleteMenuItem"]);
-            Assert.Equal("OnClearAllClick2", entries["clearMenuItem"]);
+            Assert.Equal("OnClearAllClick", entries["clearMenuItem"]);
             Assert.Equal("OnResetClick", entries["resetMenuItem"]);
             Assert.Equal("OnLoginClick", entries["loginMenuItem"]);
             Assert.Equal("OnCopyClick", entries["copyMenuItem"]);
@@ -62,7 +62,7 @@ namespace Tests
             Assert.Equal("AddDetail", entries["addListMenuItem"]);
             Assert.Equal("EditDetail", entries["editListMenuItem"]);
             Assert.Equal("DeleteSelected", entries["deleteListMenuItem"]);
-            Assert.Equal("OnStartClick", entries["saveButton"]);
+            Assert.Equal("OnStartClick", entries["startButton"]);
             Assert.Equal("OnStopClick", entries["stopButton"]);
             Assert.DoesNotContain(entries.Keys, name => Ui.Field<ToolStripItem>(form, name).Text == "检查授权");
             Timer timer = Ui.Field<Timer>(form, "autoSendTimer");
@@ -76,7 +76,7 @@ namespace Tests
             Assert.Equal("OnFormClosing", Ui.Handler(form, "FormClosingEvent"));
             Assert.Equal("UnregisterHotKeys", Ui.Handler(form, "FormClosedEvent"));
             Assert.Equal("OnTrayRestore", Ui.Handler(Ui.Field<NotifyIcon>(form, "trayIcon"), "DoubleClickEvent"));
-            Assert.Equal("OnItemDoubleClick", Ui.Handler(Ui.Field<ListView>(form, "userListView"), "MouseDoubleClickEvent"));
+            Assert.Equal("OnItemDoubleClick", Ui.Handler(Ui.Field<ListView>(form, "contentListView"), "MouseDoubleClickEvent"));
             Assert.Equal("OnToolStripPaint", Ui.Handler(Ui.Field<ToolStrip>(form, "toolStrip"), "PaintEvent"));
             LinkLabel promo = Ui.Field<LinkLabel>(form, "linkLabel");
             Assert.Equal("ShowPromoDialog", Ui.Handler(promo, "LinkClickedEvent"));
@@ -112,7 +112,7 @@ namespace Tests
         [Fact]
         public void ResizeKeepsTheListColumn25PixelsNarrower()
         {
-            ListView list = Ui.Field<ListView>(form, "userListView");
+            ListView list = Ui.Field<ListView>(form, "contentListView");
             form.Width = 700;
             Assert.Equal(list.Width - 25, list.Columns[0].Width);
         }
@@ -211,7 +211,7 @@ namespace Tests
         [Fact]
         public void StartAndStopSwitchTheButtonsAndTheTimer()
         {
-            ToolStripButton start = Ui.Field<ToolStripButton>(form, "saveButton");
+            ToolStripButton start = Ui.Field<ToolStripButton>(form, "startButton");
             ToolStripButton stop = Ui.Field<ToolStripButton>(form, "stopButton");
             Timer timer = Ui.Field<Timer>(form, "autoSendTimer");
             start.PerformClick();

@@ -132,13 +132,12 @@ namespace synetec
 
         protected override void WndProc(ref Message m)
         {
-            int msg = m.Msg;
-            if (msg == 0x312)
+            if (m.Msg == 0x312)
             {
                 switch (m.WParam.ToInt32())
                 {
                     case 0x66:
-                        if (this.saveButton.Enabled)
+                        if (this.startButton.Enabled)
                         {
                             this.OnStartClick(null, null);
                         }

@@ -50,10 +50,10 @@ namespace synetec
         private ToolStripMenuItem editListMenuItem;
         private ToolStripMenuItem deleteListMenuItem;
         private ToolStrip toolStrip;
-        private ToolStripButton saveButton;
+        private ToolStripButton startButton;
         private ToolStripButton stopButton;
         private SplitContainer splitContainer;
-        private ListView userListView;
+        private ListView contentListView;
         private ColumnHeader contentColumn;
         private ContextMenuStrip listMenu;
         private DataGridView TitleGrid;
@@ -105,10 +105,10 @@ namespace synetec
             this.editListMenuItem = new ToolStripMenuItem();
             this.deleteListMenuItem = new ToolStripMenuItem();
             this.toolStrip = new ToolStrip();
-            this.saveButton = new ToolStripButton();
+            this.startButton = new ToolStripButton();
             this.stopButton = new ToolStripButton();
             this.splitContainer = new SplitContainer();
-            this.userListView = new ListView();
+            this.contentListView = new ListView();
             this.contentColumn = new ColumnHeader();
             this.listMenu = new ContextMenuStrip(this.components);
             this.TitleGrid = new DataGridView();
@@ -153,7 +153,7 @@ namespace synetec
             this.batchMenuItem.Text = "批量生成标题…";
             this.batchMenuItem.Click += new EventHandler(this.OnBatchImportClick);
             this.shuffleMenuItem.Text = "随机排序";
-            this.shuffleMenuItem.Click += new EventHandler(this.OnRunAllClick);
+            this.shuffleMenuItem.Click += new EventHandler(this.OnShuffleClick);
             this.randomMenuItem.Text = "随机文本…";
             this.randomMenuItem.Click += new EventHandler(this.OnRandomClick);
             this.addMenuItem.Text = "添加";
@@ -163,7 +163,7 @@ namespace synetec
             this.deleteMenuItem.Text = "删除";
             this.deleteMenuItem.Click += new EventHandler(this.OnDeleteClick);
             this.clearMenuItem.Text = "清空";
-            this.clearMenuItem.Click += new EventHandler(this.OnClearAllClick2);
+            this.clearMenuItem.Click += new EventHandler(this.OnClearAllClick);
             this.resetMenuItem.Text = "重置";
             this.resetMenuItem.Click += new EventHandler(this.OnResetClick);
             this.loginMenuItem.Text = "登录百度账号…";
@@ -195,12 +195,12 @@ namespace synetec
             // 
             // toolStrip
             // 
-            this.toolStrip.Items.AddRange(new ToolStripItem[] { this.saveButton, this.stopButton });
+            this.toolStrip.Items.AddRange(new ToolStripItem[] { this.startButton, this.stopButton });
             this.toolStrip.Name = "toolStrip";
             this.toolStrip.Paint += new PaintEventHandler(this.OnToolStripPaint);
-            this.saveButton.DisplayStyle = ToolStripItemDisplayStyle.Text;
-            this.saveButton.Text = "开始 Ctrl+F9";
-            this.saveButton.Click += new EventHandler(this.OnStartClick);
+            this.startButton.DisplayStyle = ToolStripItemDisplayStyle.Text;
+            this.startButton.Text = "开始 Ctrl+F9";
+            this.startButton.Click += new EventHandler(this.OnStartClick);
             this.stopButton.DisplayStyle = ToolStripItemDisplayStyle.Text;
             this.stopButton.Enabled = false;
             this.stopButton.Text = "停止 Ctrl+F10";
@@ -210,21 +210,21 @@ namespace synetec
             // 
             this.splitContainer.Dock = DockStyle.Fill;
             this.splitContainer.Name = "splitContainer";
-            this.splitContainer.Panel1.Controls.Add(this.userListView);
+            this.splitContainer.Panel1.Controls.Add(this.contentListView);
             this.splitContainer.Panel2.Controls.Add(this.TitleGrid);
             this.splitContainer.Size = new Size(884, 441);
             this.splitContainer.SplitterDistance = 360;
             // 
-            // userListView
+            // contentListView
             // 
-            this.userListView.Columns.AddRange(new ColumnHeader[] { this.contentColumn });
-            this.userListView.ContextMenuStrip = this.listMenu;
-            this.userListView.Dock = DockStyle.Fill;
-            this.userListView.FullRowSelect = true;
-            this.userListView.HideSelection = false;
-            this.userListView.Name = "userListView";
-            this.userListView.View = View.Details;
-            this.userListView.MouseDoubleClick += new MouseEventHandler(this.OnItemDoubleClick);
+            this.contentListView.Columns.AddRange(new ColumnHeader[] { this.contentColumn });
+            this.contentListView.ContextMenuStrip = this.listMenu;
+            this.contentListView.Dock = DockStyle.Fill;
+            this.contentListView.FullRowSelect = true;
+            this.contentListView.HideSelection = false;
+            this.contentListView.Name = "contentListView";
+            this.contentListView.View = View.Details;
+            this.contentListView.MouseDoubleClick += new MouseEventHandler(this.OnItemDoubleClick);
             this.contentColumn.Text = "内容";
             this.contentColumn.Width = 335;
             this.listMenu.Items.AddRange(new ToolStripItem[] { this.addListMenuItem, this.editListMenuItem, this.deleteListMenuItem });

@@ -56,19 +56,19 @@ namespace synetec
                 http.Referer = referer;
                 // Seeding from TickCount means two instances created within the same tick produce
                 // the same number.
-                Random ra = new Random(Environment.TickCount);
+                Random random = new Random(Environment.TickCount);
                 // Next's upper bound is exclusive, so this yields 2270000 to 2273735.
-                int newguid32 = ra.Next(0x22a330, 0x22b1c8);
-                string url = http.GetUrl(Resources2.StringTable.GetString(0x5cda) + tbs + Resources2.StringTable.GetString(0x452c) + newguid32.ToString() + Resources2.StringTable.GetString(0x5d3a));
+                int newguid32 = random.Next(0x22a330, 0x22b1c8);
+                string reply = http.GetUrl(Resources2.StringTable.GetString(0x5cda) + tbs + Resources2.StringTable.GetString(0x452c) + newguid32.ToString() + Resources2.StringTable.GetString(0x5d3a));
                 // The reply is passed through ReplaceTrim before the fields are cut out, so the
                 // markers looked for below must match the text as ReplaceTrim leaves it.
-                url = HelperUtils.ReplaceTrim(url);
+                reply = HelperUtils.ReplaceTrim(reply);
                 Img img = new Img();
                 // Convert.ToInt32 throws on an empty or non-numeric cut, which also ends in a null
                 // return.
-                img.Width = Convert.ToInt32(HelperUtils.CutFixed(url, Resources2.StringTable.GetString(0x5d8a), Resources2.StringTable.GetString(0x252)));
-                img.Height = Convert.ToInt32(HelperUtils.CutFixed(url, Resources2.StringTable.GetString(0x5dac), Resources2.StringTable.GetString(0x252)));
-                img.Url = HelperUtils.CutFixed(url, Resources2.StringTable.GetString(0x5dd0), Resources2.StringTable.GetString(0x24c)).Replace(Resources2.StringTable.GetString(0x4d20), Resources2.StringTable.GetString(0xcb8));
+                img.Width = Convert.ToInt32(HelperUtils.CutFixed(reply, Resources2.StringTable.GetString(0x5d8a), Resources2.StringTable.GetString(0x252)));
+                img.Height = Convert.ToInt32(HelperUtils.CutFixed(reply, Resources2.StringTable.GetString(0x5dac), Resources2.StringTable.GetString(0x252)));
+                img.Url = HelperUtils.CutFixed(reply, Resources2.StringTable.GetString(0x5dd0), Resources2.StringTable.GetString(0x24c)).Replace(Resources2.StringTable.GetString(0x4d20), Resources2.StringTable.GetString(0xcb8));
                 return img;
             }
             catch
@@ -127,7 +127,7 @@ namespace synetec
                 // An empty contentType selects the default type.
                 request.ContentType = contentType == "" ? Resources2.StringTable.GetString(0x6024) : contentType;
                 // 10000 ms, that is 10 seconds.
-                request.Timeout = 0x2710;
+                request.Timeout = 10000;
                 // ContentLength has to be set before GetRequestStream is called.
                 request.ContentLength = bytes.Length;
                 Stream requestStream = request.GetRequestStream();
@@ -135,8 +135,7 @@ namespace synetec
                 requestStream.Close();
                 response = (HttpWebResponse)request.GetResponse();
                 responseStream = response.GetResponseStream();
-                string str2 = new StreamReader(responseStream, encode).ReadToEnd();
-                return str2;
+                return new StreamReader(responseStream, encode).ReadToEnd();
             }
             catch
             {
@@ -239,7 +238,7 @@ namespace synetec
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void OnRunAllClick(object sender, EventArgs e)
+        private void OnShuffleClick(object sender, EventArgs e)
         {
             if (!GlobalState.IsEnabled)
             {
@@ -330,7 +329,7 @@ namespace synetec
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void LoadDetails()
         {
-            this.userListView.Items.Clear();
+            this.contentListView.Items.Clear();
             DataAccess access = new DataAccess();
             DataTable table = access.GetTable(Resources2.StringTable.GetString(0x616a));
             foreach (DataRow row in table.Rows)
@@ -344,20 +343,20 @@ namespace synetec
                 {
                     continue;
                 }
-                string str4 = HelperUtils.CheckHTML(content);
-                string str5 = HelperUtils.ReplaceTrim(str4);
-                string str6 = str5.Replace(Resources2.StringTable.GetString(0x40cc), Resources2.StringTable.GetString(0x172)).Replace(Resources2.StringTable.GetString(0x6198), Resources2.StringTable.GetString(0x61a4))
+                string html = HelperUtils.CheckHTML(content);
+                string compact = HelperUtils.ReplaceTrim(html);
+                string display = compact.Replace(Resources2.StringTable.GetString(0x40cc), Resources2.StringTable.GetString(0x172)).Replace(Resources2.StringTable.GetString(0x6198), Resources2.StringTable.GetString(0x61a4))
                     .Replace(Resources2.StringTable.GetString(0x61aa), Resources2.StringTable.GetString(0x61b6))
                     .Replace(Resources2.StringTable.GetString(0x61bc), Resources2.StringTable.GetString(0x61ca));
 
                 // The list shows only up to 50 characters of the cleaned text. Edit reloads the
                 // full content from the row.
-                string str7 = HelperUtils.CutLen(str6, 50);
+                string shortText = HelperUtils.CutLen(display, 50);
 
-                ListViewItem item = new ListViewItem(str7, 0);
+                ListViewItem item = new ListViewItem(shortText, 0);
                 // The Tag holds the row key that EditDetail and DeleteSelected put into their SQL.
                 item.Tag = row[Resources2.StringTable.GetString(0x3fa6)];
-                this.userListView.Items.Add(item);
+                this.contentListView.Items.Add(item);
             }
         }
 
@@ -380,7 +379,7 @@ namespace synetec
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void OnClearAllClick2(object sender, EventArgs e)
+        private void OnClearAllClick(object sender, EventArgs e)
         {
             if (MessageBoxHelper.ConfirmYesNo(Resources2.StringTable.GetString(0x61d0)) == DialogResult.Yes)
             {
@@ -409,27 +408,27 @@ namespace synetec
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void EditDetail(object sender, EventArgs e)
         {
-            if (this.userListView.SelectedItems.Count == 0)
+            if (this.contentListView.SelectedItems.Count == 0)
             {
                 MessageBoxHelper.ShowMessage(Resources2.StringTable.GetString(0x621c));
-                this.userListView.Focus();
+                this.contentListView.Focus();
             }
             else
             {
                 DataAccess access = new DataAccess();
                 // Only the first selected item is edited, even when several are selected.
-                ListViewItem item = this.userListView.SelectedItems[0];
-                string str = item.Tag.ToString();
+                ListViewItem item = this.contentListView.SelectedItems[0];
+                string key = item.Tag.ToString();
                 // The key from Tag is appended straight into the query text.
-                DataRow row = access.GetRow(Resources2.StringTable.GetString(0x6236) + str);
+                DataRow row = access.GetRow(Resources2.StringTable.GetString(0x6236) + key);
                 using (FormDetails details = new FormDetails())
                 {
                     details.Text = Resources2.StringTable.GetString(0x6278);
-                    string str2 = row[Resources2.StringTable.GetString(0x3896)].ToString();
-                    details.tbContent.Text = str2;
+                    string content = row[Resources2.StringTable.GetString(0x3896)].ToString();
+                    details.tbContent.Text = content;
                     if (details.ShowDialog() == DialogResult.OK)
                     {
-                        access.BuilderEdit(Resources2.StringTable.GetString(0x6236) + str);
+                        access.BuilderEdit(Resources2.StringTable.GetString(0x6236) + key);
                         access.dr[Resources2.StringTable.GetString(0x3896)] = details.tbContent.Text;
                         access.BuilderEditClose();
                         this.LoadDetails();
@@ -441,15 +440,15 @@ namespace synetec
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void DeleteSelected(object sender, EventArgs e)
         {
-            if (this.userListView.SelectedItems.Count == 0)
+            if (this.contentListView.SelectedItems.Count == 0)
             {
                 MessageBoxHelper.ShowMessage(Resources2.StringTable.GetString(0x6288));
-                this.userListView.Focus();
+                this.contentListView.Focus();
             }
             else if (MessageBoxHelper.ConfirmYesNo(Resources2.StringTable.GetString(0x62a2)) == DialogResult.Yes)
             {
                 DataAccess access = new DataAccess();
-                foreach (ListViewItem item in this.userListView.SelectedItems)
+                foreach (ListViewItem item in this.contentListView.SelectedItems)
                 {
                     // One statement is run per selected item, and the list is reloaded once after
                     // all of them.
@@ -486,7 +485,7 @@ namespace synetec
         private void OnResize(object sender, EventArgs e)
         {
             // The single column is kept 25 pixels narrower than the control.
-            this.userListView.Columns[0].Width = this.userListView.Width - 0x19;
+            this.contentListView.Columns[0].Width = this.contentListView.Width - 25;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -515,7 +514,7 @@ namespace synetec
         private void OnResetClick(object sender, EventArgs e)
         {
             DataAccess access = new DataAccess();
-            // Unlike OnClearAllClick2, this clears the snippets without asking for confirmation.
+            // Unlike OnClearAllClick, this clears the snippets without asking for confirmation.
             access.RunSql(Resources2.StringTable.GetString(0x61e2));
             this.LoadDetails();
         }
@@ -588,7 +587,7 @@ namespace synetec
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void OnStartClick(object sender, EventArgs e)
         {
-            this.saveButton.Enabled = false;
+            this.startButton.Enabled = false;
             this.stopButton.Enabled = true;
             this.autoSendTimer.Enabled = true;
         }
@@ -596,7 +595,7 @@ namespace synetec
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void OnStopClick(object sender, EventArgs e)
         {
-            this.saveButton.Enabled = true;
+            this.startButton.Enabled = true;
             this.stopButton.Enabled = false;
             this.autoSendTimer.Enabled = false;
         }
