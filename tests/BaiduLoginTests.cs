@@ -81,7 +81,7 @@ namespace Tests
 
                     Assert.Equal(DialogResult.OK, login.DialogResult);
                     Assert.Equal("张三", login.UserName);
-                    Assert.False(Ui.Field<Timer>(login, "timer1").Enabled);
+                    Assert.False(Ui.Field<Timer>(login, "titleTimer").Enabled);
                     Assert.EndsWith("缩放级别：-2", login.Controls.OfType<ChromiumWebBrowser>().Single().Text);
                     CookieCollection tieba = login.Cookie.GetCookies(new Uri("https://tieba.baidu.com/"));
                     Assert.Equal("ab", tieba["BDUSS"].Value);
@@ -106,8 +106,8 @@ namespace Tests
 
                 Assert.Equal(new[] { "cefsharp资源丢失！" }, seen);
                 Assert.Equal("", login.UserName);
-                Assert.False(Ui.Field<Timer>(login, "timer2").Enabled);
-                Assert.False(Ui.Field<Timer>(login, "timer3").Enabled);
+                Assert.False(Ui.Field<Timer>(login, "userNameTimer").Enabled);
+                Assert.False(Ui.Field<Timer>(login, "closeTimer").Enabled);
                 Assert.Equal(0, login.Cookie.Count);
             }
         }

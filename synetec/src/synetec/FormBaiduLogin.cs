@@ -30,17 +30,17 @@ namespace synetec
         private ChromiumWebBrowser chromiumWebBrowser;
         public string DataPath;
         private static object objLock;
-        private double W;
+        private double zoomLevel;
         private System.ComponentModel.IContainer components;
-        private System.Windows.Forms.Timer timer1;
-        private System.Windows.Forms.Timer timer2;
-        private System.Windows.Forms.Timer timer3;
+        private System.Windows.Forms.Timer titleTimer;
+        private System.Windows.Forms.Timer userNameTimer;
+        private System.Windows.Forms.Timer closeTimer;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public FormBaiduLogin()
         {
             Cookie = new CookieContainer();
-            this.W = 0.0;
+            this.zoomLevel = 0.0;
             this.components = null;
             this.InitializeComponent();
         }
@@ -56,29 +56,29 @@ namespace synetec
         {
             // GetValue returns 60 when the value name is missing and null when the key is missing.
             // 60 falls to the default case, so no zoom is applied.
-            object obj2 = Registry.GetValue(@"HKEY_CURRENT_USER\Control Panel\Desktop\WindowMetrics", "AppliedDPI", 60);
-            if (obj2 != null)
+            object dpi = Registry.GetValue(@"HKEY_CURRENT_USER\Control Panel\Desktop\WindowMetrics", "AppliedDPI", 60);
+            if (dpi != null)
             {
-                switch (((int)obj2))
+                switch (((int)dpi))
                 {
                     case 120:
-                        this.W = -1.0;
+                        this.zoomLevel = -1.0;
                         break;
 
                     case 0x90:
-                        this.W = -2.0;
+                        this.zoomLevel = -2.0;
                         break;
 
                     case 0xa8:
-                        this.W = -3.0;
+                        this.zoomLevel = -3.0;
                         break;
 
                     case 0xc0:
-                        this.W = -4.0;
+                        this.zoomLevel = -4.0;
                         break;
 
                     default:
-                        this.W = 0.0;
+                        this.zoomLevel = 0.0;
                         break;
                 }
             }
@@ -91,12 +91,11 @@ namespace synetec
             {
                 CachePath = Application.StartupPath + @"\Cookie\" + this.DataPath
             };
-            CefSettings settings2 = new CefSettings();
             // CefSharp needs the request context set before the browser is created, so this must
             // come before the control is added.
             this.chromiumWebBrowser.RequestContext = new RequestContext(settings);
             base.Controls.Add(this.chromiumWebBrowser);
-            this.timer1.Enabled = true;
+            this.titleTimer.Enabled = true;
             // Absolute tick difference, so the clock is flagged whether it runs ahead or behind.
             // Forty minutes behind gives 40 > 30 and shows the warning.
             TimeSpan span = new TimeSpan(DateTime.Now.Ticks > GlobalState.LastCheckTime.Ticks ? (DateTime.Now.Ticks - GlobalState.LastCheckTime.Ticks) : (GlobalState.LastCheckTime.Ticks - DateTime.Now.Ticks));
@@ -110,9 +109,9 @@ namespace synetec
         private void chromiumWebBrowser_FrameLoadEnd(object sender, FrameLoadEndEventArgs e)
         {
             // A zero zoom value leaves the browser's default zoom.
-            if (this.W != 0.0)
+            if (this.zoomLevel != 0.0)
             {
-                this.chromiumWebBrowser.SetZoomLevel(this.W);
+                this.chromiumWebBrowser.SetZoomLevel(this.zoomLevel);
             }
         }
 
@@ -123,62 +122,56 @@ namespace synetec
             // instances.
             lock (objLock)
             {
-                string str = cookie.Domain;
-                str = str.TrimStart(new char[] { '.' });
+                string domain = cookie.Domain;
+                domain = domain.TrimStart(new char[] { '.' });
                 // Leading dots are trimmed first. Both the bare and the tieba host are then stored
                 // under .tieba.baidu.com, and other domains keep their trimmed form.
-                if ((str == "baidu.com") || (str == "tieba.baidu.com"))
+                if ((domain == "baidu.com") || (domain == "tieba.baidu.com"))
                 {
-                    str = ".tieba.baidu.com";
+                    domain = ".tieba.baidu.com";
                 }
-                System.Net.Cookie cookie2 = new System.Net.Cookie(cookie.Name, cookie.Value.Replace(" ", ""), "/", str);
-                synetec.Com.HttpProc.UpdateCookies(this.Cookie, cookie2);
+                System.Net.Cookie netCookie = new System.Net.Cookie(cookie.Name, cookie.Value.Replace(" ", ""), "/", domain);
+                synetec.Com.HttpProc.UpdateCookies(this.Cookie, netCookie);
             }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void timer2_Tick(object sender, EventArgs e)
-        {
-
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        private void timer1_Tick(object sender, EventArgs e)
+        private void titleTimer_Tick(object sender, EventArgs e)
         {
             if ((this.chromiumWebBrowser != null) && this.chromiumWebBrowser.IsBrowserInitialized)
             {
                 Task<JavascriptResponse> task = this.chromiumWebBrowser.EvaluateScriptAsync("document.getElementsByTagName(\"title\")[0].innerText", null);
                 // This blocks the UI thread until the script returns, about once a second.
                 task.Wait();
-                JavascriptResponse a = task.Result;
-                if ((a.Success && (a.Result != null)) && (a.Result.ToString() == "百度贴吧"))
+                JavascriptResponse response = task.Result;
+                if ((response.Success && (response.Result != null)) && (response.Result.ToString() == "百度贴吧"))
                 {
-                    this.timer1.Enabled = false;
+                    this.titleTimer.Enabled = false;
                 }
             }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void timer3_Tick(object sender, EventArgs e)
+        private void userNameTimer_Tick(object sender, EventArgs e)
         {
             // Polling stops while this tick runs. Only failures re-arm it at the end: browser not
             // ready, script error, null result, or an exception. Any non-null result ends the
             // polling, whatever it held.
-            this.timer2.Enabled = false;
+            this.userNameTimer.Enabled = false;
             try
             {
                 if ((this.chromiumWebBrowser != null) && this.chromiumWebBrowser.IsBrowserInitialized)
                 {
                     Task<JavascriptResponse> task = this.chromiumWebBrowser.EvaluateScriptAsync("document.unique_id", null);
                     task.Wait();
-                    JavascriptResponse a = task.Result;
-                    if (a.Success && (a.Result != null))
+                    JavascriptResponse response = task.Result;
+                    if (response.Success && (response.Result != null))
                     {
-                        if (!(a.Result.ToString() == ""))
+                        if (!(response.Result.ToString() == ""))
                         {
                             // Regex.Match never returns null. With no 'un' match, Groups[1].Value
                             // is empty, so that case also lands in the empty-name message below.
-                            Match match = Regex.Match(a.Result.ToString(), "'un':'([^']+)'");
+                            Match match = Regex.Match(response.Result.ToString(), "'un':'([^']+)'");
                             if (match != null)
                             {
                                 this.UserName = HttpUtility.UrlDecode(match.Groups[1].Value);
@@ -192,7 +185,7 @@ namespace synetec
                                 visitor.SendCookie += this.Visit;
                                 globalCookieManager.VisitAllCookies(visitor);
                                 // Fires after 3000 ms and closes the form with OK.
-                                this.timer3.Enabled = true;
+                                this.closeTimer.Enabled = true;
                             }
                         }
                         return;
@@ -202,14 +195,14 @@ namespace synetec
             catch
             {
             }
-            this.timer2.Enabled = true;
+            this.userNameTimer.Enabled = true;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void timer3_Tick_1(object sender, EventArgs e)
+        private void closeTimer_Tick(object sender, EventArgs e)
         {
             // Disabled first so the close runs once. Setting DialogResult closes a modal form.
-            this.timer3.Enabled = false;
+            this.closeTimer.Enabled = false;
             base.DialogResult = DialogResult.OK;
         }
 
@@ -228,16 +221,16 @@ namespace synetec
         {
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FormBaiduLogin));
-            this.timer1 = new System.Windows.Forms.Timer(this.components);
-            this.timer2 = new System.Windows.Forms.Timer(this.components);
-            this.timer3 = new System.Windows.Forms.Timer(this.components);
+            this.titleTimer = new System.Windows.Forms.Timer(this.components);
+            this.userNameTimer = new System.Windows.Forms.Timer(this.components);
+            this.closeTimer = new System.Windows.Forms.Timer(this.components);
             this.SuspendLayout();
-            this.timer1.Interval = 1000;
-            this.timer1.Tick += new System.EventHandler(this.timer1_Tick);
-            this.timer2.Enabled = true;
-            this.timer2.Tick += new System.EventHandler(this.timer3_Tick);
-            this.timer3.Interval = 3000;
-            this.timer3.Tick += new System.EventHandler(this.timer3_Tick_1);
+            this.titleTimer.Interval = 1000;
+            this.titleTimer.Tick += new System.EventHandler(this.titleTimer_Tick);
+            this.userNameTimer.Enabled = true;
+            this.userNameTimer.Tick += new System.EventHandler(this.userNameTimer_Tick);
+            this.closeTimer.Interval = 3000;
+            this.closeTimer.Tick += new System.EventHandler(this.closeTimer_Tick);
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(475, 492);
