@@ -65,11 +65,11 @@ namespace synetec
 
         public void LoadTreeMethod()
         {
-            this.LoadTree1();
+            this.LoadProvinces();
         }
 
 
-        public void LoadTree1()
+        public void LoadProvinces()
         {
             foreach (DataRow dr in this.provinceTable.Rows)
             {
@@ -108,14 +108,14 @@ namespace synetec
                 // The city is attached before its areas are queried, so each area is added under a
                 // node that is already in the tree.
                 this.AddNode(pNode, cNode);
-                DataRow[] drs1 = this.areaTable.Select(
+                DataRow[] areaRows = this.areaTable.Select(
                     Resources2.StringTable.GetString(6304) + cCode + Resources2.StringTable.GetString(6324)
                     );
-                foreach (DataRow dr1 in drs1)
+                foreach (DataRow areaRow in areaRows)
                 {
-                    TreeNode cNode1 = new TreeNode();
-                    cNode1.Text = dr1[Resources2.StringTable.GetString(6358)].ToString();
-                    this.AddNode(cNode, cNode1);
+                    TreeNode aNode = new TreeNode();
+                    aNode.Text = areaRow[Resources2.StringTable.GetString(6358)].ToString();
+                    this.AddNode(cNode, aNode);
                 }
             }
         }
@@ -180,20 +180,20 @@ namespace synetec
         /// </summary>
         public void UpdateCheckedCount()
         {
-            int nCNt = 0;
+            int checkedCount = 0;
             foreach (TreeNode tnp in this.RegionTree.Nodes)
             {
-                if (tnp.Checked) nCNt++;
+                if (tnp.Checked) checkedCount++;
                 foreach (TreeNode tnc in tnp.Nodes)
                 {
-                    if (tnc.Checked) nCNt++;
+                    if (tnc.Checked) checkedCount++;
                     foreach (TreeNode tna in tnc.Nodes)
                     {
-                        if (tna.Checked) nCNt++;
+                        if (tna.Checked) checkedCount++;
                     }
                 }
             }
-            this.statusLabel.Text = Resources2.StringTable.GetString(6370) + nCNt.ToString() + Resources2.StringTable.GetString(6388);
+            this.statusLabel.Text = Resources2.StringTable.GetString(6370) + checkedCount.ToString() + Resources2.StringTable.GetString(6388);
         }
 
         //
@@ -211,9 +211,9 @@ namespace synetec
             this.areaTable = dataAccess.GetTable(
                 Resources2.StringTable.GetString(6484)
                 );
-            // The three tables must be assigned before this thread starts, because LoadTree1 and
+            // The three tables must be assigned before this thread starts, because LoadProvinces and
             // LoadCity read them without checks.
-            new Thread(new ThreadStart(this.LoadTree1)).Start();
+            new Thread(new ThreadStart(this.LoadProvinces)).Start();
             this.statusLabel.Text =
                 Resources2.StringTable.GetString(6524);
         }
@@ -333,13 +333,11 @@ namespace synetec
         private void checkCitiesMenuItem_Click(object sender, EventArgs e)
         {
             TreeView tv = this.treeContextMenu.SourceControl as TreeView;
-            int nCNt = 0;
             foreach (TreeNode tnp in tv.Nodes)
             {
                 foreach (TreeNode tnc in tnp.Nodes)
                 {
                     tnc.Checked = true;
-                    nCNt++;
                 }
             }
             this.UpdateCheckedCount();
