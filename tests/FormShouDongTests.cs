@@ -17,7 +17,7 @@ namespace Tests
 
         public FormShouDongTests()
         {
-            GlobalState.AccountName = "@组名@@年龄@级@血型@贴吧";
+            GlobalState.TitleTemplate = "@组名@@年龄@级@血型@贴吧";
             form = new FormShouDong();
             form.Show();
         }

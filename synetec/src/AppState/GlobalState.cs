@@ -19,7 +19,7 @@ namespace AppState
 
         public static bool IsConnected;
 
-        public static string AccountName;
+        public static string TitleTemplate;
 
         public static string AccountPassword;
 

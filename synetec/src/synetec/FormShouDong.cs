@@ -11,7 +11,6 @@ namespace synetec {
     /// template. SdItems and SdTitles are its results for the caller.
     /// </summary>
     public class FormShouDong : Form {
-        // Fields
         public List<SdItem> SdItems;
         private List<string> firstList;
         private List<string> secondList;
@@ -50,7 +49,6 @@ namespace synetec {
         private CheckBox cbCross;
         public TextBox templateTextBox;
 
-        // Methods
         public FormShouDong() {
             this.components = null;
             this.InitializeComponent();
@@ -72,9 +70,9 @@ namespace synetec {
             // The flag must be set before the picker writes text. AddInTextBox assigns Text more
             // than once, and each assignment raises TextChanged.
             this.isAdding = true;
-            using (FormDiMing ming = new FormDiMing()) {
-                if (ming.ShowDialog() == DialogResult.OK) {
-                    this.AddInTextBox(this.textboxNames, ming);
+            using (FormDiMing picker = new FormDiMing()) {
+                if (picker.ShowDialog() == DialogResult.OK) {
+                    this.AddInTextBox(this.textboxNames, picker);
                 }
             }
             this.isAdding = false;
@@ -86,31 +84,31 @@ namespace synetec {
         /// prefixes each child entry with its top-level text. SecondOptionBox prefixes each
         /// third-level entry with its second-level text.
         /// </summary>
-        public void AddInTextBox(TextBox tb, FormDiMing fa) {
+        public void AddInTextBox(TextBox tb, FormDiMing picker) {
             StringBuilder sbr = new StringBuilder();
-            foreach (TreeNode node in fa.RegionTree.Nodes) {
+            foreach (TreeNode node in picker.RegionTree.Nodes) {
                 if (node.Checked) {
                     this.AddText(sbr, node.Text.Replace("B", "").Replace("AB", "").Replace("O", "").Replace("A", "").Replace("型", "").Replace("-", "").Replace("+", ""));
                 }
-                foreach (TreeNode node2 in node.Nodes) {
-                    if (node2.Checked) {
-                        if (fa.FirstOptionBox.Checked) {
-                            if (node2.Text.Length == 2) {
-                                this.AddText(sbr, (node.Text.Replace("B", "").Replace("AB", "").Replace("O", "").Replace("A", "").Replace("型", "").Replace("-", "").Replace("+", "") + node2.Text).Replace("男", "男生").Replace("生男", "男生").Replace("女", "女生").Replace("生女", "女生"));
+                foreach (TreeNode child in node.Nodes) {
+                    if (child.Checked) {
+                        if (picker.FirstOptionBox.Checked) {
+                            if (child.Text.Length == 2) {
+                                this.AddText(sbr, (node.Text.Replace("B", "").Replace("AB", "").Replace("O", "").Replace("A", "").Replace("型", "").Replace("-", "").Replace("+", "") + child.Text).Replace("男", "男生").Replace("生男", "男生").Replace("女", "女生").Replace("生女", "女生"));
                             } else {
-                                this.AddText(sbr, (node.Text.Replace("B", "").Replace("AB", "").Replace("O", "").Replace("A", "").Replace("型", "").Replace("-", "").Replace("+", "") + node2.Text.Replace("男", "")).Replace("O型", "").Replace("A型", "").Replace("B型", "").Replace("AB型", "").Replace("Rh阴性", "").Replace("Rh阳性", "").Replace("O", "").Replace("A", "").Replace("B", "").Replace("Rh-", "").Replace("Rh+", "").Replace("-", "").Replace("+", "").Replace("女", "").Replace("血型", "").Replace("男", "男生").Replace("生男", "男生").Replace("女", "女生").Replace("生女", "女生"));
+                                this.AddText(sbr, (node.Text.Replace("B", "").Replace("AB", "").Replace("O", "").Replace("A", "").Replace("型", "").Replace("-", "").Replace("+", "") + child.Text.Replace("男", "")).Replace("O型", "").Replace("A型", "").Replace("B型", "").Replace("AB型", "").Replace("Rh阴性", "").Replace("Rh阳性", "").Replace("O", "").Replace("A", "").Replace("B", "").Replace("Rh-", "").Replace("Rh+", "").Replace("-", "").Replace("+", "").Replace("女", "").Replace("血型", "").Replace("男", "男生").Replace("生男", "男生").Replace("女", "女生").Replace("生女", "女生"));
                             }
-                        } else if (node2.Text.Length == 2) {
-                            this.AddText(sbr, node2.Text);
+                        } else if (child.Text.Length == 2) {
+                            this.AddText(sbr, child.Text);
                         } else {
-                            this.AddText(sbr, node2.Text.Replace("男", "").Replace("O型", "").Replace("A型", "").Replace("B型", "").Replace("AB型", "").Replace("Rh阴性", "").Replace("Rh阳性", "").Replace("O", "").Replace("A", "").Replace("B", "").Replace("Rh-", "").Replace("Rh+", "").Replace("-", "").Replace("+", "").Replace("女", "").Replace("血型", ""));
+                            this.AddText(sbr, child.Text.Replace("男", "").Replace("O型", "").Replace("A型", "").Replace("B型", "").Replace("AB型", "").Replace("Rh阴性", "").Replace("Rh阳性", "").Replace("O", "").Replace("A", "").Replace("B", "").Replace("Rh-", "").Replace("Rh+", "").Replace("-", "").Replace("+", "").Replace("女", "").Replace("血型", ""));
                         }
                     }
                     // Third-level entries are read even when their parent is unchecked.
-                    foreach (TreeNode cn in node2.Nodes) {
-                        if (cn.Checked)
+                    foreach (TreeNode grandChild in child.Nodes) {
+                        if (grandChild.Checked)
                         {
-                            string str = cn.Text;
+                            string str = grandChild.Text;
                             // Entries of two characters or fewer are kept as they are. Longer ones
                             // are stripped by the rules below.
                             if (str.Length > 2)
@@ -118,8 +116,8 @@ namespace synetec {
                                 // Entries naming one of these conditions keep their wording and
                                 // lose only dashes. All others lose the listed condition phrases
                                 // and marks.
-                                bool flag = ((((str.Contains("项") || str.Contains("阴性")) || str.Contains("阳性")) || str.Contains("未知")) || str.Contains("未定"));
-                                if (flag)
+                                bool keepsWording = ((((str.Contains("项") || str.Contains("阴性")) || str.Contains("阳性")) || str.Contains("未知")) || str.Contains("未定"));
+                                if (keepsWording)
                                 {
                                     str = str.Replace("-", "");
                                 }
@@ -128,18 +126,18 @@ namespace synetec {
                                     str = str.Replace("字符数<=32", "").Replace("字符数<=50", "").Replace("帖子数>60", "").Replace("字符数<=20", "").Replace("字符数<=1", "").Replace("（任意择一即可）", "").Replace("但一项则无法结盟", "无法结盟").Replace("发表过的特色话题", "").Replace("需添加小妹", "").Replace("小吧UID", "").Replace("近一月分享吧的次数", "").Replace("前十帖任意一帖", "").Replace("吧务任意", "").Replace("吧务身份", "").Replace(",区分男女", "").Replace("=21", "").Replace(">1000", "").Replace("-", "").Replace("+", "").Replace("AB", "").Replace("A", "").Replace("B", "").Replace("O", "").Replace("Rh阴性", "").Replace("Rh阳性", "").Replace("型", "").Replace("血", "").Replace("男生", "").Replace("女生", "").Replace("男", "").Replace("女", "").Replace("性", "").Replace("0", "");
                                 }
                             }
-                            if (fa.SecondOptionBox.Checked)
+                            if (picker.SecondOptionBox.Checked)
                             {
-                                if (node2.Text.Length == 2)
+                                if (child.Text.Length == 2)
                                 {
-                                    str = node2.Text + str;
+                                    str = child.Text + str;
                                 }
                                 else
                                 {
-                                    str = node2.Text.Replace("男", "").Replace("O型", "").Replace("A型", "").Replace("B型", "").Replace("AB型", "").Replace("Rh阴性", "").Replace("Rh阳性", "").Replace("O", "").Replace("A", "").Replace("B", "").Replace("Rh-", "").Replace("Rh+", "").Replace("-", "").Replace("+", "").Replace("女", "").Replace("血型", "") + str;
+                                    str = child.Text.Replace("男", "").Replace("O型", "").Replace("A型", "").Replace("B型", "").Replace("AB型", "").Replace("Rh阴性", "").Replace("Rh阳性", "").Replace("O", "").Replace("A", "").Replace("B", "").Replace("Rh-", "").Replace("Rh+", "").Replace("-", "").Replace("+", "").Replace("女", "").Replace("血型", "") + str;
                                 }
                             }
-                            if (fa.FirstOptionBox.Checked)
+                            if (picker.FirstOptionBox.Checked)
                             {
                                 // This prefix is applied after the second-level one, so the result
                                 // reads top level, then second level, then entry.
@@ -178,9 +176,9 @@ namespace synetec {
 
         private void btnPickKeyWords_Click(object sender, EventArgs e) {
             this.isAdding = true;
-            using (FormDiMing ming = new FormDiMing()) {
-                if (ming.ShowDialog() == DialogResult.OK) {
-                    this.AddInTextBox(this.textboxKeyWords, ming);
+            using (FormDiMing picker = new FormDiMing()) {
+                if (picker.ShowDialog() == DialogResult.OK) {
+                    this.AddInTextBox(this.textboxKeyWords, picker);
                 }
             }
             this.isAdding = false;
@@ -208,7 +206,7 @@ namespace synetec {
         }
 
         private void btnOk_Click(object sender, EventArgs e) {
-            int num;
+            int total;
             // Nothing to combine when all three boxes are blank or whitespace.
             if (((this.textboxNames.Text.Trim() == "") && (this.textboxKeyWords.Text.Trim() == "")) && (this.textboxSensitiveWords.Text.Trim() == "")) {
                 MessageBox.Show("必须填写贴名，色情词，或者敏感词的内容，否则无法分析", "提示");
@@ -216,50 +214,50 @@ namespace synetec {
             }
             // The template is kept in global state and also written to the title table. The delete
             // runs first, so the table keeps only the latest template.
-            AppState.GlobalState.AccountName = this.templateTextBox.Text.Trim();
+            AppState.GlobalState.TitleTemplate = this.templateTextBox.Text.Trim();
             synetec.Com.DataAccess builder = new synetec.Com.DataAccess();
             builder.RunSql("delete from 贴吧标题");
             builder.Builder("select * from 贴吧标题");
-            builder.dr["标题"] = AppState.GlobalState.AccountName;
+            builder.dr["标题"] = AppState.GlobalState.TitleTemplate;
             builder.BuilderClose();
-            int num2 = 0;
-            int num3 = 0;
-            int num4 = 0;
-            foreach (string str2 in this.textboxNames.Lines) {
-                if (str2.Trim() != "") {
-                    num2++;
+            int nameCount = 0;
+            int keyWordCount = 0;
+            int sensitiveWordCount = 0;
+            foreach (string line in this.textboxNames.Lines) {
+                if (line.Trim() != "") {
+                    nameCount++;
                 }
             }
-            foreach (string str3 in this.textboxKeyWords.Lines) {
-                if (str3.Trim() != "") {
-                    num3++;
+            foreach (string line in this.textboxKeyWords.Lines) {
+                if (line.Trim() != "") {
+                    keyWordCount++;
                 }
             }
-            foreach (string str4 in this.textboxSensitiveWords.Lines) {
-                if (str4.Trim() != "") {
-                    num4++;
+            foreach (string line in this.textboxSensitiveWords.Lines) {
+                if (line.Trim() != "") {
+                    sensitiveWordCount++;
                 }
             }
             // Must match UpdateCount so the shown total equals the limit check. An empty list
             // counts as 1 so it does not zero the product. Example: 3 names, 0 keywords, 4
             // sensitive words give 12 with cross and 3 without.
-            if ((num2 == 0) && ((num3 == 0) && (num4 == 0))) {
-                num = 0;
+            if ((nameCount == 0) && ((keyWordCount == 0) && (sensitiveWordCount == 0))) {
+                total = 0;
             } else {
-                num2 = (num2 == 0) ? 1 : num2;
-                num3 = (num3 == 0) ? 1 : num3;
-                num4 = (num4 == 0) ? 1 : num4;
+                nameCount = (nameCount == 0) ? 1 : nameCount;
+                keyWordCount = (keyWordCount == 0) ? 1 : keyWordCount;
+                sensitiveWordCount = (sensitiveWordCount == 0) ? 1 : sensitiveWordCount;
                 if (this.cbCross.Checked) {
-                    num = (num2 * num3) * num4;
+                    total = (nameCount * keyWordCount) * sensitiveWordCount;
                 } else {
                     // Without cross, the third list is spread over existing rows and does not
                     // multiply the count.
-                    num = num2 * num3;
+                    total = nameCount * keyWordCount;
                 }
             }
             // At 200,000 or more the run is refused. DialogResult stays unset, so the dialog stays
             // open.
-            if (num >= 200000) {
+            if (total >= 200000) {
                 MessageBox.Show("贴名数量超出标题树数量上限(20W)，无法分析\n解决方案：减少贴名关键词、色情词或敏感词", "提示");
             } else {
                 this.firstList = new List<string>();
@@ -319,45 +317,45 @@ namespace synetec {
         }
 
         private void FormShouDong_Load(object sender, EventArgs e) {
-            this.templateTextBox.Text = AppState.GlobalState.AccountName;
+            this.templateTextBox.Text = AppState.GlobalState.TitleTemplate;
         }
 
         /// <summary>
         /// Recomputes the label total with the same rules btnOk_Click uses for its limit.
         /// </summary>
         public void UpdateCount() {
-            int num = 0;
-            int num2 = 0;
-            int num3 = 0;
-            foreach (string str in this.textboxNames.Lines) {
-                if (str.Trim() != "") {
-                    num++;
+            int nameCount = 0;
+            int keyWordCount = 0;
+            int sensitiveWordCount = 0;
+            foreach (string line in this.textboxNames.Lines) {
+                if (line.Trim() != "") {
+                    nameCount++;
                 }
             }
-            foreach (string str2 in this.textboxKeyWords.Lines) {
-                if (str2.Trim() != "") {
-                    num2++;
+            foreach (string line in this.textboxKeyWords.Lines) {
+                if (line.Trim() != "") {
+                    keyWordCount++;
                 }
             }
-            foreach (string str3 in this.textboxSensitiveWords.Lines) {
-                if (str3.Trim() != "") {
-                    num3++;
+            foreach (string line in this.textboxSensitiveWords.Lines) {
+                if (line.Trim() != "") {
+                    sensitiveWordCount++;
                 }
             }
-            int num4 = 0;
-            if (((num == 0) && (num2 == 0)) && (num3 == 0)) {
-                num4 = 0;
+            int total = 0;
+            if (((nameCount == 0) && (keyWordCount == 0)) && (sensitiveWordCount == 0)) {
+                total = 0;
             } else {
-                num = (num == 0) ? 1 : num;
-                num2 = (num2 == 0) ? 1 : num2;
-                num3 = (num3 == 0) ? 1 : num3;
+                nameCount = (nameCount == 0) ? 1 : nameCount;
+                keyWordCount = (keyWordCount == 0) ? 1 : keyWordCount;
+                sensitiveWordCount = (sensitiveWordCount == 0) ? 1 : sensitiveWordCount;
                 if (this.cbCross.Checked) {
-                    num4 = (num * num2) * num3;
+                    total = (nameCount * keyWordCount) * sensitiveWordCount;
                 } else {
-                    num4 = num * num2;
+                    total = nameCount * keyWordCount;
                 }
             }
-            this.lbCount.Text = "共计" + num4.ToString() + "个标题";
+            this.lbCount.Text = "共计" + total.ToString() + "个标题";
         }
 
         /// <summary>
@@ -402,12 +400,12 @@ namespace synetec {
         /// </summary>
         public void AssignThirdColumn(List<string> arr3) {
             if (arr3.Count != 0) {
-                int num7 = 0;
+                int index = 0;
                 foreach (SdItem item in this.SdItems) {
-                    item.Param3 = arr3[num7];
-                    num7++;
-                    if (num7 >= arr3.Count) {
-                        num7 = 0;
+                    item.Param3 = arr3[index];
+                    index++;
+                    if (index >= arr3.Count) {
+                        index = 0;
                     }
                 }
             }
@@ -419,15 +417,15 @@ namespace synetec {
         /// </summary>
         public void ExpandWithThirdColumn(List<string> arr3) {
             if (arr3.Count != 0) {
-                int num = 0;
+                int index = 0;
                 List<SdItem> list = new List<SdItem>();
                 for (int i = 0; i < arr3.Count; i++) {
-                    num = i;
+                    index = i;
                     for (int j = 0; j < this.SdItems.Count; j++) {
-                        list.Add(new SdItem(this.SdItems[j].Param1, this.SdItems[j].Param2, arr3[num]));
-                        num++;
-                        if (num >= arr3.Count) {
-                            num = 0;
+                        list.Add(new SdItem(this.SdItems[j].Param1, this.SdItems[j].Param2, arr3[index]));
+                        index++;
+                        if (index >= arr3.Count) {
+                            index = 0;
                         }
                     }
                 }
@@ -570,7 +568,7 @@ namespace synetec {
             this.splitMain.Panel2.Controls.Add(this.btnInsertFirst);
             this.splitMain.Panel2.Controls.Add(this.templateTextBox);
             this.splitMain.Panel2.Controls.Add(this.lbFormat);
-            this.splitMain.Size = new Size(0x2f9, 470);
+            this.splitMain.Size = new Size(761, 470);
             this.splitMain.SplitterDistance = 410;
             this.splitMain.TabIndex = 0;
             this.splitLists.Dock = DockStyle.Fill;
@@ -578,7 +576,7 @@ namespace synetec {
             this.splitLists.Name = "containerKeyWords";
             this.splitLists.Panel1.Controls.Add(this.splitNames);
             this.splitLists.Panel2.Controls.Add(this.splitWords);
-            this.splitLists.Size = new Size(0x2f9, 410);
+            this.splitLists.Size = new Size(761, 410);
             this.splitLists.SplitterDistance = 250;
             this.splitLists.TabIndex = 0;
             this.splitNames.Dock = DockStyle.Fill;
@@ -600,23 +598,23 @@ namespace synetec {
             this.gpSourceNames.TabStop = false;
             this.gpSourceNames.Text = "贴名列表（一行一条）";
             this.textboxNames.Dock = DockStyle.Fill;
-            this.textboxNames.Location = new Point(3, 0x11);
+            this.textboxNames.Location = new Point(3, 17);
             this.textboxNames.Multiline = true;
             this.textboxNames.Name = "textboxNames";
             this.textboxNames.ScrollBars = ScrollBars.Both;
-            this.textboxNames.Size = new Size(0xf4, 340);
+            this.textboxNames.Size = new Size(244, 340);
             this.textboxNames.TabIndex = 1;
             this.textboxNames.TextChanged += new EventHandler(this.textboxNames_TextChanged);
-            this.btnClearNames.Location = new Point(0x87, 9);
+            this.btnClearNames.Location = new Point(135, 9);
             this.btnClearNames.Name = "btnClearNames";
-            this.btnClearNames.Size = new Size(0x58, 0x17);
+            this.btnClearNames.Size = new Size(88, 23);
             this.btnClearNames.TabIndex = 9;
             this.btnClearNames.Text = "清除词";
             this.btnClearNames.UseVisualStyleBackColor = true;
             this.btnClearNames.Click += new EventHandler(this.btnClearNames_Click);
-            this.btnPickNames.Location = new Point(0x1c, 9);
+            this.btnPickNames.Location = new Point(28, 9);
             this.btnPickNames.Name = "btnClearKeyWords";
-            this.btnPickNames.Size = new Size(0x58, 0x17);
+            this.btnPickNames.Size = new Size(88, 23);
             this.btnPickNames.TabIndex = 9;
             this.btnPickNames.Text = "清除主题";
             this.btnPickNames.UseVisualStyleBackColor = true;
@@ -626,8 +624,8 @@ namespace synetec {
             this.splitWords.Name = "groupContainerKeyWord";
             this.splitWords.Panel1.Controls.Add(this.splitKeyWords);
             this.splitWords.Panel2.Controls.Add(this.splitSensitiveWords);
-            this.splitWords.Size = new Size(0x1fb, 410);
-            this.splitWords.SplitterDistance = 0xfb;
+            this.splitWords.Size = new Size(507, 410);
+            this.splitWords.SplitterDistance = 251;
             this.splitWords.TabIndex = 0;
             this.splitKeyWords.Dock = DockStyle.Fill;
             this.splitKeyWords.Location = new Point(0, 0);
@@ -636,35 +634,35 @@ namespace synetec {
             this.splitKeyWords.Panel1.Controls.Add(this.gpKeywords);
             this.splitKeyWords.Panel2.Controls.Add(this.btnClearKeyWords);
             this.splitKeyWords.Panel2.Controls.Add(this.btnPickKeyWords);
-            this.splitKeyWords.Size = new Size(0xfb, 410);
-            this.splitKeyWords.SplitterDistance = 0x169;
+            this.splitKeyWords.Size = new Size(251, 410);
+            this.splitKeyWords.SplitterDistance = 361;
             this.splitKeyWords.TabIndex = 1;
             this.gpKeywords.Controls.Add(this.textboxKeyWords);
             this.gpKeywords.Dock = DockStyle.Fill;
             this.gpKeywords.Location = new Point(0, 0);
             this.gpKeywords.Name = "gpKeywords";
-            this.gpKeywords.Size = new Size(0xfb, 0x169);
+            this.gpKeywords.Size = new Size(251, 361);
             this.gpKeywords.TabIndex = 0;
             this.gpKeywords.TabStop = false;
             this.gpKeywords.Text = "色情词/敏感词（一行一条）";
             this.textboxKeyWords.Dock = DockStyle.Fill;
-            this.textboxKeyWords.Location = new Point(3, 0x11);
+            this.textboxKeyWords.Location = new Point(3, 17);
             this.textboxKeyWords.Multiline = true;
             this.textboxKeyWords.Name = "textboxKeyWords";
             this.textboxKeyWords.ScrollBars = ScrollBars.Both;
-            this.textboxKeyWords.Size = new Size(0xf5, 0x155);
+            this.textboxKeyWords.Size = new Size(245, 341);
             this.textboxKeyWords.TabIndex = 2;
             this.textboxKeyWords.TextChanged += new EventHandler(this.textboxKeyWords_TextChanged);
-            this.btnClearKeyWords.Location = new Point(0x87, 9);
+            this.btnClearKeyWords.Location = new Point(135, 9);
             this.btnClearKeyWords.Name = "btnClearLmAndWC";
-            this.btnClearKeyWords.Size = new Size(0x58, 0x17);
+            this.btnClearKeyWords.Size = new Size(88, 23);
             this.btnClearKeyWords.TabIndex = 9;
             this.btnClearKeyWords.Text = "清除词";
             this.btnClearKeyWords.UseVisualStyleBackColor = true;
             this.btnClearKeyWords.Click += new EventHandler(this.btnClearKeyWords_Click);
-            this.btnPickKeyWords.Location = new Point(0x1c, 9);
+            this.btnPickKeyWords.Location = new Point(28, 9);
             this.btnPickKeyWords.Name = "btnClearNames";
-            this.btnPickKeyWords.Size = new Size(0x58, 0x17);
+            this.btnPickKeyWords.Size = new Size(88, 23);
             this.btnPickKeyWords.TabIndex = 9;
             this.btnPickKeyWords.Text = "清除主题";
             this.btnPickKeyWords.UseVisualStyleBackColor = true;
@@ -676,94 +674,94 @@ namespace synetec {
             this.splitSensitiveWords.Panel1.Controls.Add(this.gpSensitiveWords);
             this.splitSensitiveWords.Panel2.Controls.Add(this.cbCross);
             this.splitSensitiveWords.Panel2.Controls.Add(this.btnClearSensitiveWords);
-            this.splitSensitiveWords.Size = new Size(0xfc, 410);
-            this.splitSensitiveWords.SplitterDistance = 0x169;
+            this.splitSensitiveWords.Size = new Size(252, 410);
+            this.splitSensitiveWords.SplitterDistance = 361;
             this.splitSensitiveWords.TabIndex = 7;
             this.gpSensitiveWords.Controls.Add(this.textboxSensitiveWords);
             this.gpSensitiveWords.Dock = DockStyle.Fill;
             this.gpSensitiveWords.Location = new Point(0, 0);
             this.gpSensitiveWords.Name = "gpSensitiveWords";
-            this.gpSensitiveWords.Size = new Size(0xfc, 0x169);
+            this.gpSensitiveWords.Size = new Size(252, 361);
             this.gpSensitiveWords.TabIndex = 0;
             this.gpSensitiveWords.TabStop = false;
             this.gpSensitiveWords.Text = "敏感词（一行一条）";
             this.textboxSensitiveWords.Dock = DockStyle.Fill;
-            this.textboxSensitiveWords.Location = new Point(3, 0x11);
+            this.textboxSensitiveWords.Location = new Point(3, 17);
             this.textboxSensitiveWords.Multiline = true;
             this.textboxSensitiveWords.Name = "textboxSensitiveWords";
             this.textboxSensitiveWords.ScrollBars = ScrollBars.Both;
-            this.textboxSensitiveWords.Size = new Size(0xf6, 0x155);
+            this.textboxSensitiveWords.Size = new Size(246, 341);
             this.textboxSensitiveWords.TabIndex = 3;
             this.textboxSensitiveWords.TextChanged += new EventHandler(this.textboxSensitiveWords_TextChanged);
             this.cbCross.AutoSize = true;
             this.cbCross.Checked = true;
             this.cbCross.CheckState = CheckState.Checked;
-            this.cbCross.Location = new Point(0x24, 12);
+            this.cbCross.Location = new Point(36, 12);
             this.cbCross.Name = "cbAppendKeyWord";
-            this.cbCross.Size = new Size(0x48, 0x10);
+            this.cbCross.Size = new Size(72, 16);
             this.cbCross.TabIndex = 9;
             this.cbCross.Text = "交叉笛卡儿";
             this.cbCross.UseVisualStyleBackColor = true;
             this.cbCross.CheckedChanged += new EventHandler(this.cbCross_CheckedChanged);
-            this.btnClearSensitiveWords.Location = new Point(0x7f, 9);
+            this.btnClearSensitiveWords.Location = new Point(127, 9);
             this.btnClearSensitiveWords.Name = "btnClearSensitiveWords";
-            this.btnClearSensitiveWords.Size = new Size(0x58, 0x17);
+            this.btnClearSensitiveWords.Size = new Size(88, 23);
             this.btnClearSensitiveWords.TabIndex = 9;
             this.btnClearSensitiveWords.Text = "清除词";
             this.btnClearSensitiveWords.UseVisualStyleBackColor = true;
             this.btnClearSensitiveWords.Click += new EventHandler(this.btnClearSensitiveWords_Click);
             this.btnOk.ForeColor = System.Drawing.Color.DarkRed;
-            this.btnOk.Location = new Point(622, 0x10);
+            this.btnOk.Location = new Point(622, 16);
             this.btnOk.Name = "btnOk";
-            this.btnOk.Size = new Size(0x6c, 0x17);
+            this.btnOk.Size = new Size(108, 23);
             this.btnOk.TabIndex = 4;
             this.btnOk.Text = "开始分析";
             this.btnOk.UseVisualStyleBackColor = true;
             this.btnOk.Click += new EventHandler(this.btnOk_Click);
-            this.btnInsertThird.Location = new Point(0x21d, 0x10);
+            this.btnInsertThird.Location = new Point(541, 16);
             this.btnInsertThird.Name = "btnTag";
-            this.btnInsertThird.Size = new Size(0x4b, 0x17);
+            this.btnInsertThird.Size = new Size(75, 23);
             this.btnInsertThird.TabIndex = 9;
             this.btnInsertThird.Text = "@血型@";
             this.btnInsertThird.UseVisualStyleBackColor = true;
             this.btnInsertThird.Click += new EventHandler(this.btnInsertThird_Click);
-            this.btnInsertSecond.Location = new Point(460, 0x10);
+            this.btnInsertSecond.Location = new Point(460, 16);
             this.btnInsertSecond.Name = "btnBloodType";
-            this.btnInsertSecond.Size = new Size(0x4b, 0x17);
+            this.btnInsertSecond.Size = new Size(75, 23);
             this.btnInsertSecond.TabIndex = 9;
             this.btnInsertSecond.Text = "@组名@";
             this.btnInsertSecond.UseVisualStyleBackColor = true;
             this.btnInsertSecond.Click += new EventHandler(this.btnInsertSecond_Click);
-            this.btnInsertFirst.Location = new Point(0x17b, 0x10);
+            this.btnInsertFirst.Location = new Point(379, 16);
             this.btnInsertFirst.Name = "btnAge";
-            this.btnInsertFirst.Size = new Size(0x4b, 0x17);
+            this.btnInsertFirst.Size = new Size(75, 23);
             this.btnInsertFirst.TabIndex = 9;
             this.btnInsertFirst.Text = "@年龄@";
             this.btnInsertFirst.UseVisualStyleBackColor = true;
             this.btnInsertFirst.Click += new EventHandler(this.btnInsertFirst_Click);
-            this.templateTextBox.Location = new Point(0x5d, 0x11);
+            this.templateTextBox.Location = new Point(93, 17);
             this.templateTextBox.Name = "textboxGeShi";
-            this.templateTextBox.Size = new Size(0x118, 0x15);
+            this.templateTextBox.Size = new Size(280, 21);
             this.templateTextBox.TabIndex = 1;
             this.templateTextBox.Text = "@组名@@年龄@级@血型@贴吧";
             this.lbFormat.AutoSize = true;
-            this.lbFormat.Location = new Point(0x1f, 0x15);
+            this.lbFormat.Location = new Point(31, 21);
             this.lbFormat.Name = "lbName";
-            this.lbFormat.Size = new Size(0x41, 12);
+            this.lbFormat.Size = new Size(65, 12);
             this.lbFormat.TabIndex = 0;
             this.lbFormat.Text = "贴名格式：";
             this.statusStrip.ImageScalingSize = new Size(20, 20);
             this.statusStrip.Items.AddRange(new ToolStripItem[] { this.lbCount });
-            this.statusStrip.Location = new Point(3, 0x1d9);
+            this.statusStrip.Location = new Point(3, 473);
             this.statusStrip.Name = "statusStrip1";
-            this.statusStrip.Size = new Size(0x2f9, 0x16);
+            this.statusStrip.Size = new Size(761, 22);
             this.statusStrip.TabIndex = 1;
             this.statusStrip.Text = "statusStrip1";
             this.lbCount.Name = "toolStripStatusLabel1";
-            this.lbCount.Size = new Size(0, 0x11);
+            this.lbCount.Size = new Size(0, 17);
             base.AutoScaleDimensions = new SizeF(6f, 12f);
             base.AutoScaleMode = AutoScaleMode.Font;
-            base.ClientSize = new Size(0x2ff, 0x1f2);
+            base.ClientSize = new Size(767, 498);
             base.Controls.Add(this.splitMain);
             base.Controls.Add(this.statusStrip);
             this.Font = new Font("微软雅黑", 12f, FontStyle.Regular, GraphicsUnit.Pixel);
@@ -811,7 +809,6 @@ namespace synetec {
             base.PerformLayout();
         }
 
-        // Nested Types
         private delegate void TextBoxUpdateHandler(TextBox tb, string str);
     }
 }
