@@ -48,7 +48,7 @@ namespace synetec
         /// 断开宽带连接
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public void DisConnent()
+        public void Disconnect()
         {
             using (var process = new Process())
             {

@@ -52,7 +52,7 @@ namespace synetec
             this.cbRememberPass = new System.Windows.Forms.CheckBox();
             this.pbEyeball = new System.Windows.Forms.PictureBox();
             this.pbTop = new System.Windows.Forms.PictureBox();
-            this.linkFindPass2 = new System.Windows.Forms.LinkLabel();
+            this.linkVerifyLogin = new System.Windows.Forms.LinkLabel();
             ((System.ComponentModel.ISupportInitialize)(this.pbEyeball)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.pbTop)).BeginInit();
             this.SuspendLayout();
@@ -165,7 +165,7 @@ namespace synetec
             // pbEyeball
             // 
             this.pbEyeball.Cursor = System.Windows.Forms.Cursors.Hand;
-            this.pbEyeball.Image = global::synetec.Properties.Resources.GetBitmapResourceTwo();
+            this.pbEyeball.Image = global::synetec.Properties.Resources.GetEyeClosedImage();
             this.pbEyeball.Location = new System.Drawing.Point(348, 154);
             this.pbEyeball.Margin = new System.Windows.Forms.Padding(2, 1, 2, 1);
             this.pbEyeball.Name = "pbEyeball";
@@ -188,17 +188,17 @@ namespace synetec
             this.pbTop.TabIndex = 34;
             this.pbTop.TabStop = false;
             // 
-            // linkFindPass2
+            // linkVerifyLogin
             // 
-            this.linkFindPass2.AutoSize = true;
-            this.linkFindPass2.LinkColor = System.Drawing.Color.Red;
-            this.linkFindPass2.Location = new System.Drawing.Point(349, 126);
-            this.linkFindPass2.Name = "linkFindPass2";
-            this.linkFindPass2.Size = new System.Drawing.Size(53, 12);
-            this.linkFindPass2.TabIndex = 36;
-            this.linkFindPass2.TabStop = true;
-            this.linkFindPass2.Text = "验证登陆";
-            this.linkFindPass2.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.linkFindPass2_LinkClicked);
+            this.linkVerifyLogin.AutoSize = true;
+            this.linkVerifyLogin.LinkColor = System.Drawing.Color.Red;
+            this.linkVerifyLogin.Location = new System.Drawing.Point(349, 126);
+            this.linkVerifyLogin.Name = "linkVerifyLogin";
+            this.linkVerifyLogin.Size = new System.Drawing.Size(53, 12);
+            this.linkVerifyLogin.TabIndex = 36;
+            this.linkVerifyLogin.TabStop = true;
+            this.linkVerifyLogin.Text = "验证登陆";
+            this.linkVerifyLogin.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.linkVerifyLogin_LinkClicked);
             // 
             // FormLogin
             // 
@@ -207,7 +207,7 @@ namespace synetec
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.CancelButton = this.btnCancel;
             this.ClientSize = new System.Drawing.Size(456, 285);
-            this.Controls.Add(this.linkFindPass2);
+            this.Controls.Add(this.linkVerifyLogin);
             this.Controls.Add(this.pbEyeball);
             this.Controls.Add(this.pbTop);
             this.Controls.Add(this.cbRememberPass);
@@ -250,7 +250,7 @@ namespace synetec
         LinkLabel linkFindPass;
         CheckBox cbRememberPass;
         PictureBox pbTop;
-        private LinkLabel linkFindPass2;
+        private LinkLabel linkVerifyLogin;
         PictureBox pbEyeball;
         #endregion
 
@@ -409,18 +409,18 @@ namespace synetec
         void FormLogin_Load(object sender, EventArgs e)
         {
             this.GetUserData();
-            int i = -1;
+            int selectedIndex = -1;
             foreach (User u in userlist)
             {
-                int ii = cmbUserName.Items.Add(u.UserName);
+                int index = cmbUserName.Items.Add(u.UserName);
                 if (u.Selected)
                 {
-                    i = ii;
+                    selectedIndex = index;
                     tbUserPass.Text = u.UserPass;
                     cbRememberPass.Checked = u.UserPass == string.Empty ? false : true;
                 }
             }
-            cmbUserName.SelectedIndex = i;
+            cmbUserName.SelectedIndex = selectedIndex;
         }
         #endregion
 
@@ -457,12 +457,12 @@ namespace synetec
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void linkRegUser_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
-            using (FormReg f2 = new FormReg())
+            using (FormReg reg = new FormReg())
             {
-                if (f2.ShowDialog() == DialogResult.OK)
+                if (reg.ShowDialog() == DialogResult.OK)
                 {
-                    cmbUserName.Text = f2.tbUserName.Text.Trim();
-                    tbUserPass.Text = f2.tbUserPass.Text.Trim();
+                    cmbUserName.Text = reg.tbUserName.Text.Trim();
+                    tbUserPass.Text = reg.tbUserPass.Text.Trim();
                     cbRememberPass.Checked = true;
                 }
             }
@@ -470,9 +470,9 @@ namespace synetec
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void linkFindPass_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
-            using (FormFindPass f3 = new FormFindPass())
+            using (FormFindPass findPass = new FormFindPass())
             {
-                f3.ShowDialog();
+                findPass.ShowDialog();
             }
         }
 
@@ -482,17 +482,17 @@ namespace synetec
             if (tbUserPass.PasswordChar == '*')
             {
                 tbUserPass.PasswordChar = '\0';
-                pbEyeball.Image = global::synetec.Properties.Resources.GetBitmapResourceOne();
+                pbEyeball.Image = global::synetec.Properties.Resources.GetEyeOpenImage();
             }
             else
             {
                 tbUserPass.PasswordChar = '*';
-                pbEyeball.Image = global::synetec.Properties.Resources.GetBitmapResourceTwo();
+                pbEyeball.Image = global::synetec.Properties.Resources.GetEyeClosedImage();
             }
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private void linkFindPass2_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
+        private void linkVerifyLogin_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
             Process.Start(GlobalState.DefaultText + "account/login.html");
         }

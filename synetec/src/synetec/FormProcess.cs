@@ -117,7 +117,7 @@ namespace synetec
         }
         public void CompleteMethod()
         {
-            m_ITimer.Enabled = false;
+            m_WaitTimer.Enabled = false;
             DialogResult = DialogResult.OK;
             Close();
         }
@@ -154,7 +154,7 @@ namespace synetec
             if (value > maxValue)
                 maxValue = value;
             // Stops the waiting timer so its ticks do not overwrite the real progress.
-            m_ITimer.Enabled = false;
+            m_WaitTimer.Enabled = false;
             m_ProcessBar.Style = ProgressBarStyle.Blocks;
             m_ProcessBar.Maximum = maxValue;
             m_ProcessBar.Value = value;
@@ -212,7 +212,7 @@ namespace synetec
                 m_ProcessBar.Minimum = 0;
                 m_ProcessBar.Value = 0;
                 m_ProcessBar.Maximum = 100;
-                m_ITimer.Enabled = true;
+                m_WaitTimer.Enabled = true;
             }
         }
         /// <summary>
@@ -243,7 +243,7 @@ namespace synetec
             this.m_lblMsg = new System.Windows.Forms.Label();
             this.m_ProcessBar = new System.Windows.Forms.ProgressBar();
             this.m_btnStop = new System.Windows.Forms.Button();
-            this.m_ITimer = new System.Windows.Forms.Timer(this.components);
+            this.m_WaitTimer = new System.Windows.Forms.Timer(this.components);
             this.SuspendLayout();
             // 
             // m_lblMsg
@@ -272,9 +272,9 @@ namespace synetec
             this.m_btnStop.Visible = false;
             this.m_btnStop.Click += new System.EventHandler(this.StopProcess_Click);
             // 
-            // m_ITimer
+            // m_WaitTimer
             // 
-            this.m_ITimer.Tick += new System.EventHandler(this.Timer_Tick);
+            this.m_WaitTimer.Tick += new System.EventHandler(this.Timer_Tick);
             //
             // FormProcess
             // 
@@ -299,7 +299,7 @@ namespace synetec
             this.PerformLayout();
         }
 
-        private System.Windows.Forms.Timer m_ITimer;
+        private System.Windows.Forms.Timer m_WaitTimer;
 
     }
 }

@@ -43,7 +43,7 @@ namespace synetec
         private System.Net.CookieContainer cookieContainer;
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private void btnRegister_Click(object b, System.EventArgs c)
+        private void btnRegister_Click(object sender, System.EventArgs e)
         {
             // Any exception in validation, the request or the decryption shows one generic message
             // and leaves the dialog open.
@@ -115,7 +115,6 @@ namespace synetec
                 // global state.
                 User MyUser = new User() { UserName = tbUserName.Text, UserPass = tbUserPass.Text, Contact = tbContact.Text, Site = Resources2.StringTable.GetString(7666), QQ = tbQQ.Text, WeChat = tbWeChat.Text, Tel = tbTel.Text, Company = tbCompany.Text, VerifyCode = tbVerifyCode.Text, MachineCode = SR.GetMachineCode(), Agent = AppState.GlobalState.AccountPassword };
                 string Json = JsonConvert.SerializeObject(MyUser);
-                Json = JsonConvert.SerializeObject(MyUser);
                 string Enc = synetec.Com.HelperUtils.Encrypt(Json);
                 HttpProc MyProc = new HttpProc();
 
@@ -162,13 +161,13 @@ namespace synetec
             if (old != null) old.Dispose();
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private void FormReg_Load(object b, System.EventArgs c)
+        private void FormReg_Load(object sender, System.EventArgs e)
         {
             GetVerifyCodeImage();
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private void picVerifyCode_Click(object b, System.EventArgs c)
+        private void picVerifyCode_Click(object sender, System.EventArgs e)
         {
             GetVerifyCodeImage();
         }
@@ -509,33 +508,33 @@ namespace synetec
             // 
             // groupBox
             // 
-            groupBox.Controls.Add((System.Windows.Forms.Control)lblQQHint);
-            groupBox.Controls.Add((System.Windows.Forms.Control)lblTelHint);
-            groupBox.Controls.Add((System.Windows.Forms.Control)lblContactHint);
-            groupBox.Controls.Add((System.Windows.Forms.Control)lblUserPassHint);
-            groupBox.Controls.Add((System.Windows.Forms.Control)lblUserNameHint);
-            groupBox.Controls.Add((System.Windows.Forms.Control)picVerifyCode);
-            groupBox.Controls.Add((System.Windows.Forms.Control)tbUserName);
-            groupBox.Controls.Add((System.Windows.Forms.Control)btnCancel);
-            groupBox.Controls.Add((System.Windows.Forms.Control)tbUserPass);
-            groupBox.Controls.Add((System.Windows.Forms.Control)btnRegister);
-            groupBox.Controls.Add((System.Windows.Forms.Control)tbConfirmPass);
-            groupBox.Controls.Add((System.Windows.Forms.Control)lblSeparator);
-            groupBox.Controls.Add((System.Windows.Forms.Control)tbContact);
-            groupBox.Controls.Add((System.Windows.Forms.Control)tbTel);
-            groupBox.Controls.Add((System.Windows.Forms.Control)tbQQ);
-            groupBox.Controls.Add((System.Windows.Forms.Control)tbWeChat);
-            groupBox.Controls.Add((System.Windows.Forms.Control)tbVerifyCode);
-            groupBox.Controls.Add((System.Windows.Forms.Control)tbCompany);
-            groupBox.Controls.Add((System.Windows.Forms.Control)lblUserName);
-            groupBox.Controls.Add((System.Windows.Forms.Control)lblUserPass);
-            groupBox.Controls.Add((System.Windows.Forms.Control)lblConfirmPass);
-            groupBox.Controls.Add((System.Windows.Forms.Control)lblContact);
-            groupBox.Controls.Add((System.Windows.Forms.Control)lblTel);
-            groupBox.Controls.Add((System.Windows.Forms.Control)lblQQ);
-            groupBox.Controls.Add((System.Windows.Forms.Control)lblVerifyCode);
-            groupBox.Controls.Add((System.Windows.Forms.Control)lblCompany);
-            groupBox.Controls.Add((System.Windows.Forms.Control)lblWeChat);
+            groupBox.Controls.Add(lblQQHint);
+            groupBox.Controls.Add(lblTelHint);
+            groupBox.Controls.Add(lblContactHint);
+            groupBox.Controls.Add(lblUserPassHint);
+            groupBox.Controls.Add(lblUserNameHint);
+            groupBox.Controls.Add(picVerifyCode);
+            groupBox.Controls.Add(tbUserName);
+            groupBox.Controls.Add(btnCancel);
+            groupBox.Controls.Add(tbUserPass);
+            groupBox.Controls.Add(btnRegister);
+            groupBox.Controls.Add(tbConfirmPass);
+            groupBox.Controls.Add(lblSeparator);
+            groupBox.Controls.Add(tbContact);
+            groupBox.Controls.Add(tbTel);
+            groupBox.Controls.Add(tbQQ);
+            groupBox.Controls.Add(tbWeChat);
+            groupBox.Controls.Add(tbVerifyCode);
+            groupBox.Controls.Add(tbCompany);
+            groupBox.Controls.Add(lblUserName);
+            groupBox.Controls.Add(lblUserPass);
+            groupBox.Controls.Add(lblConfirmPass);
+            groupBox.Controls.Add(lblContact);
+            groupBox.Controls.Add(lblTel);
+            groupBox.Controls.Add(lblQQ);
+            groupBox.Controls.Add(lblVerifyCode);
+            groupBox.Controls.Add(lblCompany);
+            groupBox.Controls.Add(lblWeChat);
             groupBox.Dock = System.Windows.Forms.DockStyle.Fill;
             groupBox.ForeColor = System.Drawing.Color.Brown;
             groupBox.Location = new System.Drawing.Point(10, 10);

@@ -13,17 +13,17 @@ namespace synetec.Properties
         /// <summary>
         /// 睁眼：密码可见
         /// </summary>
-        internal static Bitmap GetBitmapResourceOne()
+        internal static Bitmap GetEyeOpenImage()
         {
-            return (Bitmap)resourceManager.GetObject("BitmapResourceOne");
+            return (Bitmap)resourceManager.GetObject("EyeOpen");
         }
 
         /// <summary>
         /// 闭眼：密码隐藏
         /// </summary>
-        internal static Bitmap GetBitmapResourceTwo()
+        internal static Bitmap GetEyeClosedImage()
         {
-            return (Bitmap)resourceManager.GetObject("BitmapResourceTwo");
+            return (Bitmap)resourceManager.GetObject("EyeClosed");
         }
     }
 }
