@@ -67,14 +67,14 @@ namespace Tests
             DataAccess access = new DataAccess();
             Assert.Equal(0, access.GetRsCount("贴吧标题"));
             Assert.Equal(1, access.GetMaxId("ID", "贴吧标题"));
-            Assert.Equal("", access.GetFiledValue("select 标题 from 贴吧标题"));
-            Assert.Equal("", access.GetFiledSum("ID", "贴吧标题"));
+            Assert.Equal("", access.GetFieldValue("select 标题 from 贴吧标题"));
+            Assert.Equal("", access.GetFieldSum("ID", "贴吧标题"));
             AddTitle("一");
             AddTitle("二");
             Assert.Equal(2, access.GetRsCount("贴吧标题"));
             Assert.Equal(3, access.GetMaxId("ID", "贴吧标题"));
-            Assert.Equal("二", access.GetFiledValue("select 标题 from 贴吧标题 where ID = 2"));
-            Assert.Equal("3", access.GetFiledSum("ID", "贴吧标题"));
+            Assert.Equal("二", access.GetFieldValue("select 标题 from 贴吧标题 where ID = 2"));
+            Assert.Equal("3", access.GetFieldSum("ID", "贴吧标题"));
             Assert.Equal(2, access.GetTable("", "select * from 贴吧标题").Rows.Count);
         }
 

@@ -11,10 +11,10 @@ namespace Tests
         public void UpdatingACookieChangesEveryMatchOrAddsItOnce()
         {
             CookieContainer cookies = new CookieContainer();
-            HttpProc.UpateCookie(cookies, "BDUSS", "1", ".baidu.com");
+            HttpProc.UpdateCookie(cookies, "BDUSS", "1", ".baidu.com");
             cookies.Add(new Cookie("other", "o", "/", ".example.com"));
-            HttpProc.UpateCookie(cookies, "STOKEN", "s", ".baidu.com");
-            HttpProc.UpateCookie(cookies, "bduss", "2", ".baidu.com");
+            HttpProc.UpdateCookie(cookies, "STOKEN", "s", ".baidu.com");
+            HttpProc.UpdateCookie(cookies, "bduss", "2", ".baidu.com");
             Assert.Equal(3, cookies.Count);
             CookieCollection baidu = cookies.GetCookies(new Uri("https://tieba.baidu.com/"));
             Assert.Equal("2", baidu["BDUSS"].Value);

@@ -220,7 +220,7 @@ namespace synetec.Com
             }
         }
 
-        public  void Detail(string[] fileds, Control[] ctrls, string str_Sql)
+        public  void Detail(string[] fields, Control[] ctrls, string str_Sql)
         {
 
             OleDbDataReader dr = GetDataReader(str_Sql);
@@ -230,27 +230,27 @@ namespace synetec.Com
                 foreach (Control conn in ctrls)
                 {
                     // i advances once per control, whether it is a TextBox, a Label or neither. So
-                    // fileds must line up with ctrls position by position and be at least as long.
+                    // fields must line up with ctrls position by position and be at least as long.
                     if (conn is TextBox)
                     {
                         try
                         {
                             // A TextBox value with exactly two '-' characters is shown as a short
                             // date when it parses. A parse failure falls back to the raw text.
-                            if (GetStrAppearTime(dr[fileds[i]].ToString(), "-") == 2)
+                            if (GetStrAppearTime(dr[fields[i]].ToString(), "-") == 2)
                             {
-                                ((TextBox)conn).Text = Convert.ToDateTime(dr[fileds[i]].ToString()).ToShortDateString();
+                                ((TextBox)conn).Text = Convert.ToDateTime(dr[fields[i]].ToString()).ToShortDateString();
 
                             }
                             else
                             {
-                                ((TextBox)conn).Text = dr[fileds[i]].ToString();
+                                ((TextBox)conn).Text = dr[fields[i]].ToString();
                             }
 
                         }
                         catch
                         {
-                            ((TextBox)conn).Text = dr[fileds[i]].ToString();
+                            ((TextBox)conn).Text = dr[fields[i]].ToString();
                         }
 
                     }
@@ -260,12 +260,12 @@ namespace synetec.Com
                     {
                         try
                         {
-                            ((Label)conn).Text = Convert.ToDateTime(dr[fileds[i]].ToString()).ToShortDateString();
+                            ((Label)conn).Text = Convert.ToDateTime(dr[fields[i]].ToString()).ToShortDateString();
 
                         }
                         catch
                         {
-                            ((Label)conn).Text = dr[fileds[i]].ToString();
+                            ((Label)conn).Text = dr[fields[i]].ToString();
                         }
                     }
 
@@ -281,7 +281,7 @@ namespace synetec.Com
 
         }
 
-        public  void Detail(string[] fileds, Control[] ctrls, string[] ref_fileds, ref string[] ref_ctrls, string str_Sql)
+        public  void Detail(string[] fields, Control[] ctrls, string[] ref_fields, ref string[] ref_ctrls, string str_Sql)
         {
 
             OleDbDataReader dr = GetDataReader(str_Sql);
@@ -294,20 +294,20 @@ namespace synetec.Com
                     {
                         try
                         {
-                            if (GetStrAppearTime(dr[fileds[i]].ToString(), "-") == 2)
+                            if (GetStrAppearTime(dr[fields[i]].ToString(), "-") == 2)
                             {
-                                ((TextBox)conn).Text = Convert.ToDateTime(dr[fileds[i]].ToString()).ToShortDateString();
+                                ((TextBox)conn).Text = Convert.ToDateTime(dr[fields[i]].ToString()).ToShortDateString();
 
                             }
                             else
                             {
-                                ((TextBox)conn).Text = dr[fileds[i]].ToString();
+                                ((TextBox)conn).Text = dr[fields[i]].ToString();
                             }
 
                         }
                         catch
                         {
-                            ((TextBox)conn).Text = dr[fileds[i]].ToString();
+                            ((TextBox)conn).Text = dr[fields[i]].ToString();
                         }
 
                     }
@@ -315,23 +315,23 @@ namespace synetec.Com
                     {
                         try
                         {
-                            ((Label)conn).Text = Convert.ToDateTime(dr[fileds[i]].ToString()).ToShortDateString();
+                            ((Label)conn).Text = Convert.ToDateTime(dr[fields[i]].ToString()).ToShortDateString();
 
                         }
                         catch
                         {
-                            ((Label)conn).Text = dr[fileds[i]].ToString();
+                            ((Label)conn).Text = dr[fields[i]].ToString();
                         }
                     }
 
                     i = i + 1;
                 }
-                // ref_ctrls must be at least as long as ref_fileds. The values are written into
+                // ref_ctrls must be at least as long as ref_fields. The values are written into
                 // the caller's array.
-                for (int x = 0; x < ref_fileds.Length; x++)
+                for (int x = 0; x < ref_fields.Length; x++)
                 {
 
-                    ref_ctrls[x] = dr[ref_fileds[x]].ToString();
+                    ref_ctrls[x] = dr[ref_fields[x]].ToString();
                 }
                 break;
 
@@ -342,17 +342,17 @@ namespace synetec.Com
 
         }
 
-        public  void Detail( string[] ref_fileds, ref string[] ref_Variables, string str_Sql)
+        public  void Detail( string[] ref_fields, ref string[] ref_Variables, string str_Sql)
         {
 
             OleDbDataReader dr = GetDataReader(str_Sql);
             while (dr.Read())
             {
 
-                for (int x = 0; x < ref_fileds.Length; x++)
+                for (int x = 0; x < ref_fields.Length; x++)
                 {
 
-                    ref_Variables[x] = dr[ref_fileds[x]].ToString();
+                    ref_Variables[x] = dr[ref_fields[x]].ToString();
                 }
                 // Only the first row is used. With no rows, the array is left unchanged.
                 break;
@@ -377,7 +377,7 @@ namespace synetec.Com
             return counter;
         }
 
-        public  string GetFiledSum(string field, string table_name)
+        public  string GetFieldSum(string field, string table_name)
         {
             Open();
 
@@ -389,7 +389,7 @@ namespace synetec.Com
             return str;
         }
 
-        public  string GetFiledSum(string field)
+        public  string GetFieldSum(string field)
         {
             Open();
 
@@ -402,7 +402,7 @@ namespace synetec.Com
             return str;
         }
 
-        public  string GetFiledValue(string str_Sql)
+        public  string GetFieldValue(string str_Sql)
         {
             string str = "";
             Open();
@@ -413,10 +413,10 @@ namespace synetec.Com
             return str;
         }
 
-        public  int GetMaxId(string filed, string table_name)
+        public  int GetMaxId(string field, string table_name)
         {
             Open();
-            string query = "Select MAX(" + filed + ") From " + table_name;
+            string query = "Select MAX(" + field + ") From " + table_name;
             int id;
             OleDbCommand dcmd = new OleDbCommand(query, cn);
             object obj = dcmd.ExecuteScalar();
@@ -552,7 +552,7 @@ namespace synetec.Com
             return counter;
         }
 
-        public  string TranGetFiledSum(string field, string table_name)
+        public  string TranGetFieldSum(string field, string table_name)
         {
 
 
@@ -566,7 +566,7 @@ namespace synetec.Com
             return str;
         }
 
-        public  string TranGetFiledValue(string str_Sql)
+        public  string TranGetFieldValue(string str_Sql)
         {
 
             string str;
@@ -665,19 +665,19 @@ namespace synetec.Com
 
             if (((Str != null)) && (!(Convert.IsDBNull(StrLen))))
             {
-                int TP = 0;
+                int width = 0;
                 for (int i = 0; i <= StrLen; i++)
                 {
-                    if (TP < StrLen)
+                    if (width < StrLen)
                     {
                         if (i < Str.Length)
                         {
                             // Characters above 255 count as two width units, others as one.
-                            int OC = Math.Abs(((int)(Str[i])));
-                            if (OC > 255)
-                                TP = TP + 2;
+                            int code = Math.Abs(((int)(Str[i])));
+                            if (code > 255)
+                                width = width + 2;
                             else
-                                TP = TP + 1;
+                                width = width + 1;
                         }
                         else
                         {
@@ -796,7 +796,7 @@ namespace synetec.Com
             try
             {
                 System.Collections.Hashtable dictionary = new System.Collections.Hashtable();
-                // The downward scan in p_getGBValue treats each key as the start of a range, so a
+                // The downward scan in GetGBValue treats each key as the start of a range, so a
                 // new entry splits the range of the key below it. Hashtable.Add throws on a
                 // duplicate key, and the catch would then turn every call into an empty result.
                 dictionary.Add(-20319, "a");
@@ -1213,7 +1213,7 @@ namespace synetec.Com
                         // = -14136. A lead byte at the very end has no partner, so the index
                         // throws and the catch returns an empty string for the whole input.
                         chineseAsc = chineseAsc * 256 + bytes[++i] - 65536;
-                        chineseName.Append(p_getGBValue(dictionary, chineseAsc));
+                        chineseName.Append(GetGBValue(dictionary, chineseAsc));
                     }
                     else
                     {
@@ -1231,7 +1231,7 @@ namespace synetec.Com
             }
         }
 
-        private string p_getGBValue(System.Collections.Hashtable dictionary, int chineseAsc)
+        private string GetGBValue(System.Collections.Hashtable dictionary, int chineseAsc)
         {
 
             // A value outside the first and last key adds no text for that character.

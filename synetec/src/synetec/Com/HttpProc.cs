@@ -78,8 +78,6 @@ namespace synetec.Com
             CookieCollection cc = new CookieCollection();
             foreach (Cookie ck in GetAllCookies(cookie))
             {
-                String name = ck.Name;
-                String value = ck.Value;
                 String domain = ck.Domain;
                 Cookie cookie1 = new Cookie(ck.Name, ck.Value, "/", domain);
                 cc.Add(cookie1);
@@ -88,7 +86,7 @@ namespace synetec.Com
             return tmp;
         }
         // 更新CookieContainer中的cookie
-        public static void UpateCookie(CookieContainer cc,
+        public static void UpdateCookie(CookieContainer cc,
                     String name, String value, String domain)
         {
             Hashtable table = (Hashtable)cc.GetType().InvokeMember("m_domainTable",
@@ -216,7 +214,7 @@ namespace synetec.Com
             foreach (Cookie c in cookies)
             {
                 ResetDomain(c);
-                // Name comparison is case-sensitive here, unlike UpateCookie.
+                // Name comparison is case-sensitive here, unlike the UpdateCookie that takes a name.
                 if (c.Name == ck.Name && c.Domain == ck.Domain)
                 {
                     match = true;
@@ -317,7 +315,7 @@ namespace synetec.Com
                 // retry.
                 return htmlString;
             }
-            catch (Exception e)
+            catch
             {
                 return "";
             }
@@ -413,7 +411,7 @@ namespace synetec.Com
 
                 return htmlString;
             }
-            catch (Exception e)
+            catch
             {
                 return "";
             }
@@ -516,7 +514,7 @@ namespace synetec.Com
 
                 return htmlString;
             }
-            catch (Exception e)
+            catch
             {
                 return "";
             }
@@ -602,7 +600,7 @@ namespace synetec.Com
 
                 return htmlString;
             }
-            catch (Exception e)
+            catch
             {
                 return "";
             }
@@ -691,7 +689,7 @@ namespace synetec.Com
 
                 return htmlString;
             }
-            catch (Exception e)
+            catch
             {
                 return "";
             }
@@ -779,7 +777,7 @@ namespace synetec.Com
 
                 return htmlString;
             }
-            catch (Exception e)
+            catch
             {
                 return "";
             }
@@ -813,7 +811,6 @@ namespace synetec.Com
         //httpRequest请求get
         public System.Drawing.Image GetImage(String Method, String param, string Url, string fromUrl, System.Net.CookieContainer cookie)
         {
-            string htmlString = "";
             byte[] postData = null;
             System.Net.HttpWebRequest httpWebRequest = null;
             System.Net.HttpWebResponse httpWebResponse = null;
@@ -862,7 +859,7 @@ namespace synetec.Com
                 responseStream.CopyTo(imageStream);
                 return System.Drawing.Image.FromStream(imageStream);
             }
-            catch (Exception e)
+            catch
             {
                 // Null signals failure to GetImageLoop.
                 return null;
@@ -899,20 +896,20 @@ namespace synetec.Com
             // At most 10 attempts, with 20 ms between them. All attempts reuse the same cookie
             // container, so cookies from a failed attempt carry over.
             int loopNum = 0;
-            Image htmlString = null;
+            Image image = null;
             do
             {
-                htmlString = GetImage(Method, param, Url, fromUrl, cookie);
-                if (htmlString == null)
+                image = GetImage(Method, param, Url, fromUrl, cookie);
+                if (image == null)
                 {
                     System.Threading.Thread.Sleep(20);
                     loopNum++;
                 }
                 else
                 {
-                    return htmlString;
+                    return image;
                 }
-            } while (htmlString == null && loopNum < 10);
+            } while (image == null && loopNum < 10);
             return null;
         }
         //httpRequest请求get
