@@ -77,18 +77,18 @@ namespace DataSync
             var dt = dataAccess.GetTable(Resources2.StringTable.Get(2194));
             StatusCallback(Resources2.StringTable.Get(2238));
             RaiseBusy();
-            var arrayList = new System.Collections.ArrayList();
+            var seen = new System.Collections.ArrayList();
             try
             {
                 if (TargetItems.Count == 0)
                 {
-                    foreach (string sText in SourceItems)
+                    foreach (string source in SourceItems)
                     {
-                        if (arrayList.Contains(sText)) continue;
+                        if (seen.Contains(source)) continue;
 
-                        arrayList.Add(sText);
+                        seen.Add(source);
                         var row = dt.NewRow();
-                        row[Resources2.StringTable.Get(2266)] = sText;
+                        row[Resources2.StringTable.Get(2266)] = source;
                         row[Resources2.StringTable.Get(2280)] = false;
                         dt.Rows.Add(row);
                     }
@@ -96,31 +96,31 @@ namespace DataSync
                 }
                 if (SourceItems.Count == 0)
                 {
-                    foreach (string sText2 in TargetItems)
+                    foreach (string target in TargetItems)
                     {
-                        if (arrayList.Contains(sText2)) continue;
+                        if (seen.Contains(target)) continue;
 
-                        arrayList.Add(sText2);
-                        var row2 = dt.NewRow();
-                        row2[Resources2.StringTable.Get(2266)] = sText2;
-                        row2[Resources2.StringTable.Get(2280)] = false;
-                        dt.Rows.Add(row2);
+                        seen.Add(target);
+                        var row = dt.NewRow();
+                        row[Resources2.StringTable.Get(2266)] = target;
+                        row[Resources2.StringTable.Get(2280)] = false;
+                        dt.Rows.Add(row);
                     }
                     return;
                 }
 
-                foreach (string sText3 in SourceItems)
+                foreach (string source in SourceItems)
                 {
-                    foreach (string sText4 in TargetItems)
+                    foreach (string target in TargetItems)
                     {
-                        if (sText3 == sText4) continue;
-                        if (arrayList.Contains(sText3 + Resources2.StringTable.Get(2296) + sText4)) continue;
+                        if (source == target) continue;
+                        if (seen.Contains(source + Resources2.StringTable.Get(2296) + target)) continue;
 
-                        arrayList.Add(sText3 + Resources2.StringTable.Get(2296) + sText4);
-                        var row3 = dt.NewRow();
-                        row3[Resources2.StringTable.Get(2266)] = sText3 + Resources2.StringTable.Get(2296) + sText4;
-                        row3[Resources2.StringTable.Get(2280)] = false;
-                        dt.Rows.Add(row3);
+                        seen.Add(source + Resources2.StringTable.Get(2296) + target);
+                        var row = dt.NewRow();
+                        row[Resources2.StringTable.Get(2266)] = source + Resources2.StringTable.Get(2296) + target;
+                        row[Resources2.StringTable.Get(2280)] = false;
+                        dt.Rows.Add(row);
                     }
                 }
             }
@@ -147,10 +147,10 @@ namespace DataSync
             StatusCallback(Resources2.StringTable.Get(2360));
             var dataAccess = new synetec.Com.DataAccess();
             var dataTable = dataAccess.GetTable(Resources2.StringTable.Get(2194));
-            var arrayList = new List<object[]>();
+            var rows = new List<object[]>();
             foreach (DataRow dataRow in dataTable.Rows)
             {
-                arrayList.Add(dataRow.ItemArray);
+                rows.Add(dataRow.ItemArray);
                 dataRow.Delete();
             }
 
@@ -160,15 +160,15 @@ namespace DataSync
             try
             {
                 int i;
-                while (arrayList.Count > 0)
+                while (rows.Count > 0)
                 {
-                    i = synetec.Com.HelperUtils.GetARandNum(arrayList.Count);
+                    i = synetec.Com.HelperUtils.GetARandNum(rows.Count);
 
-                    var array = arrayList[i];
+                    var values = rows[i];
                     var row = dt.NewRow();
-                    row.ItemArray = array;
+                    row.ItemArray = values;
                     dt.Rows.Add(row);
-                    arrayList.Remove(array);
+                    rows.Remove(values);
                 }
 
             }
