@@ -126,8 +126,8 @@ namespace Tests
                 scripts.Add(script.Contains("poster_draft_delete") ? "draft" : script);
                 return script.Contains("poster_draft_delete") ? new JavascriptResponse { Success = true, Result = draftResult } : null;
             };
-            MethodInfo tick = typeof(FormChrome).GetMethod("timer1_Tick", BindingFlags.NonPublic | BindingFlags.Instance);
-            Timer timer = (Timer)typeof(FormChrome).GetField("timer1", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+            MethodInfo tick = typeof(FormChrome).GetMethod("scrollTimer_Tick", BindingFlags.NonPublic | BindingFlags.Instance);
+            Timer timer = (Timer)typeof(FormChrome).GetField("scrollTimer", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
 
             tick.Invoke(form, new object[] { null, EventArgs.Empty });
             draftResult = 1;

@@ -13,9 +13,9 @@ namespace ChromeSender
     {
         private ChromiumWebBrowser browser;
         bool isClear = false;
-        private Timer timer1;
+        private Timer scrollTimer;
         private StatusStrip statusStrip1;
-        private ToolStripStatusLabel tssl;
+        private ToolStripStatusLabel statusLabel;
         private IContainer components = null;
         public FormChrome()
         {
@@ -53,15 +53,15 @@ namespace ChromeSender
             }
             // Restarts the scroll timer after every frame load, including frames inside the page.
             // The event comes on a browser thread, so the timer is switched on the UI thread.
-            BeginInvoke(new MethodInvoker(() => timer1.Enabled = true));
+            BeginInvoke(new MethodInvoker(() => scrollTimer.Enabled = true));
         }
 
         private void FormChrome_Load(object sender, EventArgs e)
         {
-            tssl.Text = string.Format("当前贴吧名称：{0}，当前账号：{1}", Config.TieBaName, Config.UserName);
+            statusLabel.Text = string.Format("当前贴吧名称：{0}，当前账号：{1}", Config.TieBaName, Config.UserName);
             DelCache();
             LoadUrl();
-            timer1.Enabled = true;
+            scrollTimer.Enabled = true;
         }
         public void DelCache()//清除重名的缓存数据
         {
@@ -86,11 +86,11 @@ namespace ChromeSender
             }
         }
 
-        private void timer1_Tick(object sender, EventArgs e)
+        private void scrollTimer_Tick(object sender, EventArgs e)
         {
             // Paused during the tick and re-enabled at the end, also after an exception, which the
             // empty catch swallows.
-            timer1.Enabled = false;
+            scrollTimer.Enabled = false;
             try
             {
                 //定时滚动，防止某些消息没有收到(消息发送经常有异常，该操作也可以维持住贴吧页面的高度及性能防止卡顿)
@@ -117,7 +117,7 @@ namespace ChromeSender
                 }
             }
             catch { }
-            timer1.Enabled = true;
+            scrollTimer.Enabled = true;
         }
 
         private void FormChrome_FormClosing(object sender, FormClosingEventArgs e)
@@ -137,22 +137,22 @@ namespace ChromeSender
         private void InitializeComponent()
         {
             components = new Container();
-            timer1 = new Timer(components);
+            scrollTimer = new Timer(components);
             statusStrip1 = new StatusStrip();
-            tssl = new ToolStripStatusLabel();
+            statusLabel = new ToolStripStatusLabel();
             statusStrip1.SuspendLayout();
             SuspendLayout();
             // 
-            // timer1
+            // scrollTimer
             // 
-            timer1.Interval = 1000;
-            timer1.Tick += new EventHandler(timer1_Tick);
+            scrollTimer.Interval = 1000;
+            scrollTimer.Tick += new EventHandler(scrollTimer_Tick);
             // 
             // statusStrip1
             // 
             statusStrip1.Font = new Font("宋体", 12F, FontStyle.Regular, GraphicsUnit.Pixel);
             statusStrip1.ImageScalingSize = new Size(20, 20);
-            statusStrip1.Items.AddRange(new ToolStripItem[] { tssl });
+            statusStrip1.Items.AddRange(new ToolStripItem[] { statusLabel });
             statusStrip1.Location = new Point(0, 612);
             statusStrip1.Name = "statusStrip1";
             statusStrip1.Padding = new Padding(1, 0, 10, 0);
@@ -160,10 +160,10 @@ namespace ChromeSender
             statusStrip1.TabIndex = 0;
             statusStrip1.Text = "statusStrip1";
             // 
-            // tssl
+            // statusLabel
             // 
-            tssl.Name = "tssl";
-            tssl.Size = new Size(0, 17);
+            statusLabel.Name = "statusLabel";
+            statusLabel.Size = new Size(0, 17);
             // 
             // FormChrome
             // 
